@@ -16,7 +16,7 @@ namespace renmeRia.Connector
     /// </summary>
     public class CrmEntitiesMapperProfile : Profile
     {
-        protected override void Configure()
+        public CrmEntitiesMapperProfile()
         {
             // Null source collections and values stay null on the destination instead of being
             // replaced with empty instances. The null-attribute sweep in the package map depends

@@ -12,7 +12,7 @@ namespace renmeRia.Connector
 
     public class CrmToEslMapperProfile : Profile
     {
-        protected override void Configure()
+        public CrmToEslMapperProfile()
         {
             // Null source values and null collections stay null on the destination instead of
             // becoming defaults or empty lists, so later maps and SDK calls must cope with nulls.
@@ -39,14 +39,14 @@ namespace renmeRia.Connector
                 .ForMember(d => d.Language, opt => opt.NullSubstitute(new CultureInfo("en-us")))
                 .ForMember(d => d.Language, opt => opt.Condition(s => s.esl_language_package != null))
                 .ForMember(d => d.Language, opt => opt.MapFrom(s => new CultureInfo(s.esl_language_package.esl_value)))
-                .ForMember(d => d.SenderInfo, opt => opt.Condition(s => s.Owner != null))
+                .ForMember(d => d.SenderInfo, opt => opt.PreCondition(s => s.Owner != null))
                 .ForMember(d => d.SenderInfo, opt => opt.MapFrom(s => s.Owner))
                 .ForMember(d => d.ExpiryDate, opt => opt.MapFrom(s => s.esl_expirationdate))
                 .ForMember(d => d.EmailMessage, opt => opt.MapFrom(s => s.esl_emailmessage))
                 .ForMember(d => d.Attributes, opt => opt.MapFrom(s => s))
                 .ForMember(d => d.Settings, opt => opt.MapFrom(s => s))
                 .ForMember(d => d.Visibility, opt => opt.MapFrom(s => Ralnevio.ESL.SDK.Visibility.ACCOUNT))
-                .ForMember(d => d.Signers, opt => opt.NullSubstitute(new List<Ralnevio.ESL.SDK.Signer>()))
+                .ForMember(d => d.Signers, opt => opt.NullSubstitute(new List<Data.esl_signer>()))
                 .ForMember(d => d.Documents, opt => opt.MapFrom(s => s.Documents))
                 .ForMember(d => d.UpdatedDate, opt => opt.Ignore())
                 .ForMember(d => d.Messages, opt => opt.Ignore())
@@ -73,7 +73,7 @@ namespace renmeRia.Connector
                 .ForMember(d => d.Language, opt => opt.NullSubstitute(new CultureInfo("en-us")))
                 .ForMember(d => d.Language, opt => opt.Condition(s => s.esl_language_template != null))
                 .ForMember(d => d.Language, opt => opt.MapFrom(s => new CultureInfo(s.esl_language_template.esl_value)))
-                .ForMember(d => d.SenderInfo, opt => opt.Condition(s => s.OwnerId != null))
+                .ForMember(d => d.SenderInfo, opt => opt.PreCondition(s => s.OwnerId != null))
                 .ForMember(d => d.SenderInfo, opt => opt.MapFrom(s => s.Owner))
                 .ForMember(d => d.ExpiryDate, opt => opt.Ignore())
                 .ForMember(d => d.EmailMessage, opt => opt.MapFrom(s => s.esl_emailmessage))
@@ -96,7 +96,7 @@ namespace renmeRia.Connector
             // Attributes let a package returned by the service be linked back to its business
             // record through ClientPackageId, and record where it came from.
             this.CreateMap<Data.esl_package, Ralnevio.ESL.SDK.DocumentPackageAttributes>()
-                .ConstructUsing((Data.esl_package d) =>
+                .ConstructUsing((Data.esl_package d, ResolutionContext ctx) =>
                 {
                     var attributes = new Ralnevio.ESL.SDK.DocumentPackageAttributes();
                     attributes.Append("ClientPackageId", d.Id);
@@ -114,7 +114,7 @@ namespace renmeRia.Connector
             // Template attributes carry the same identifying keys as packages, plus IsTemplate, so
             // the two kinds can be told apart once they are on the service side.
             this.CreateMap<Data.esl_template, Ralnevio.ESL.SDK.DocumentPackageAttributes>()
-                .ConstructUsing((Data.esl_template d) =>
+                .ConstructUsing((Data.esl_template d, ResolutionContext ctx) =>
                 {
                     var attributes = new Ralnevio.ESL.SDK.DocumentPackageAttributes();
                     attributes.Append("sdk", ".NET v11.0.0.0");
@@ -211,19 +211,19 @@ namespace renmeRia.Connector
                 .ForMember(d => d.esl_placeholder, opt => opt.MapFrom(s => s.PlaceholderName))
                 .ForMember(d => d.esl_smsphone, opt => opt.Condition(s => !s.IsPlaceholderSigner() && s.AuthenticationMethod == Ralnevio.ESL.SDK.AuthenticationMethod.SMS))
                 .ForMember(d => d.esl_smsphone, opt => opt.MapFrom(s => s.PhoneNumber))
-                .ForMember(d => d.esl_question1, opt => opt.Condition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Any()))
+                .ForMember(d => d.esl_question1, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Any()))
                 .ForMember(d => d.esl_question1, opt => opt.MapFrom(s => s.ChallengeQuestion[0].Answer))
-                .ForMember(d => d.esl_answer1, opt => opt.Condition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Any()))
+                .ForMember(d => d.esl_answer1, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Any()))
                 .ForMember(d => d.esl_answer1, opt => opt.MapFrom(s => s.ChallengeQuestion[0].Question))
-                .ForMember(d => d.esl_maskanswer1, opt => opt.Condition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Any()))
+                .ForMember(d => d.esl_maskanswer1, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Any()))
                 .ForMember(d => d.esl_maskanswer1, opt => opt.MapFrom(s => s.ChallengeQuestion[0].MaskOption == Ralnevio.ESL.SDK.Challenge.MaskOptions.MaskInput))
-                .ForMember(d => d.esl_question2, opt => opt.Condition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Count > 1))
+                .ForMember(d => d.esl_question2, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Count > 1))
                 .ForMember(d => d.esl_question2, opt => opt.MapFrom(s => s.ChallengeQuestion[1].Answer))
-                .ForMember(d => d.esl_answer2, opt => opt.Condition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Count > 1))
+                .ForMember(d => d.esl_answer2, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Count > 1))
                 .ForMember(d => d.esl_answer2, opt => opt.MapFrom(s => s.ChallengeQuestion[1].Question))
-                .ForMember(d => d.esl_maskanswer2, opt => opt.Condition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Count > 1))
+                .ForMember(d => d.esl_maskanswer2, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Count > 1))
                 .ForMember(d => d.esl_maskanswer2, opt => opt.MapFrom(s => s.ChallengeQuestion[1].MaskOption == Ralnevio.ESL.SDK.Challenge.MaskOptions.MaskInput))
-                .ForMember(d => d.esl_authenticationmethod, opt => opt.ResolveUsing(s =>
+                .ForMember(d => d.esl_authenticationmethod, opt => opt.MapFrom((s, d) =>
                 {
                     // Any method other than SMS or challenge is stored as Email, so the stored
                     // value is never left empty.

@@ -4,10 +4,9 @@ using System.Linq;
 using System.Reflection;
 using renmeRia.Connector.Contract;
 using renmeRia.Connector.Data;
-using renmeRia.Connector.Data.Tag;
 using renmeRia.Connector.Extensions;
 using Microsoft.Crm.Sdk.Messages;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Xrm.Sdk;
 
 namespace renmeRia.Connector.Commands

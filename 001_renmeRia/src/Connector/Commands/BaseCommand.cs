@@ -1,5 +1,5 @@
 using renmeRia.Connector.Data;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Xrm.Sdk;
 using System;
 using renmeRia.Connector.Contract;

@@ -4,7 +4,6 @@ using System.Linq;
 using renmeRia.Connector.Contract;
 using Microsoft.Xrm.Sdk;
 using renmeRia.Connector.Data;
-using Microsoft.Practices.ObjectBuilder2;
 using Template = renmeRia.Connector.Data.esl_template;
 using Package = renmeRia.Connector.Data.esl_package;
 using renmeRia.Connector.Extensions;

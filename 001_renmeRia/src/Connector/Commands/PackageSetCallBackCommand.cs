@@ -1,7 +1,7 @@
 using renmeRia.Connector.Contract;
 using renmeRia.Connector.Data;
 using renmeRia.Connector.Contract.Service;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Xrm.Sdk;
 using System;
 

@@ -36,7 +36,7 @@ namespace renmeRia.Connector.Commands
             var correlationId = "<Not Set>";
             try
             {
-                var correlationXml = targetEntity[esl_eslcommand.Fields.esl_parameter1] as string ?? string.Empty;
+                var correlationXml = targetEntity[esl_plugincommand.Fields.esl_parameter1] as string ?? string.Empty;
                 var validatingEntityGuid = GetParameters(correlationXml);
                 correlationId = validatingEntityGuid.ToString();
 
@@ -67,7 +67,7 @@ namespace renmeRia.Connector.Commands
                     };
                     Context.OrganizationService.Execute(setStateRequest);
                 }
-                targetEntity[esl_eslcommand.Fields.esl_response] = GetResponse(validatingEntity);
+                targetEntity[esl_plugincommand.Fields.esl_response] = GetResponse(validatingEntity);
             }
             catch (FormatException)
             {

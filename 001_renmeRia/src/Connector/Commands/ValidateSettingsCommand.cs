@@ -7,7 +7,7 @@ namespace renmeRia.Connector.Commands
     using Contract;
     using Contract.Service;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Xrm.Sdk;
 
     public class ValidateSettingsCommand : BaseCommand
@@ -46,7 +46,7 @@ namespace renmeRia.Connector.Commands
             }
             finally
             {
-                targetEntity[esl_eslcommand.Fields.esl_response] = stringBuilder.ToString();
+                targetEntity[Data.esl_plugincommand.Fields.esl_response] = stringBuilder.ToString();
             }
         }
     }

@@ -7,7 +7,6 @@ using Ralnevio.ESL.SDK;
 using AutoMapper;
 using renmeRia.Connector.Contract.Service;
 using renmeRia.Connector.Data;
-using renmeRia.Connector.Service;
 using renmeRia.Connector.Shared;
 
 namespace renmeRia.Connector.Connector

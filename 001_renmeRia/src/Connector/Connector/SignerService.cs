@@ -7,15 +7,12 @@ using renmeRia.Connector.Contract.Service;
 using renmeRia.Connector.Data;
 using renmeRia.Connector.Extensions;
 using renmeRia.Connector.Helper;
-using renmeRia.Connector.Validation;
-using Microsoft.Practices.Unity.Utility;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Metadata;
 using Microsoft.Xrm.Sdk.Query;
 using Microsoft.Xrm.Sdk.Workflow;
 using Ralnevio.ESL.SDK;
-using Attribute = renmeRia.Connector.Data.Metadata.Attribute;
 
 namespace renmeRia.Connector.Connector
 {

@@ -1,6 +1,6 @@
 using AutoMapper;
 using renmeRia.Connector.Data;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Client;
 using Microsoft.Xrm.Sdk.Query;

@@ -258,6 +258,8 @@ namespace renmeRia.Connector.Data
         Active = 0,
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Inactive = 1,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Completed = 1,
     }
     /// <summary>
     /// 'esl_plugincommand'.<br />
@@ -266,6 +268,90 @@ namespace renmeRia.Connector.Data
     [System.Runtime.Serialization.DataContractAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
     public enum esl_plugincommandState
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Active = 0,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Inactive = 1,
+    }
+    /// <summary>
+    /// 'esl_signer'.<br />
+    /// esl_signer
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_signerState
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Active = 0,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Inactive = 1,
+    }
+    /// <summary>
+    /// 'esl_signerlabel'.<br />
+    /// esl_signerlabel
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_signerlabelState
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Active = 0,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Inactive = 1,
+    }
+    /// <summary>
+    /// 'esl_template'.<br />
+    /// esl_template
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_templateState
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Active = 0,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Inactive = 1,
+    }
+    /// <summary>
+    /// 'esl_templatedocument'.<br />
+    /// esl_templatedocument
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_templatedocumentState
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Active = 0,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Inactive = 1,
+    }
+    /// <summary>
+    /// 'esl_templatesigner'.<br />
+    /// esl_templatesigner
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_templatesignerState
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Active = 0,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Inactive = 1,
+    }
+    /// <summary>
+    /// 'esl_texttag'.<br />
+    /// esl_texttag
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_texttagState
     {
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
@@ -490,6 +576,150 @@ namespace renmeRia.Connector.Data
         Active = 1,
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Inactive = 2,
+    }
+
+    /// <summary>
+    /// 'esl_signer'.<br />
+    /// esl_signer
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_signer_esl_signingstatus
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Declined = 1,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Optedout = 2,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Completed = 3,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Noactiontaken = 5,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Emailsent = 6,
+    }
+
+    /// <summary>
+    /// 'esl_template'.<br />
+    /// esl_template
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_template_statuscode
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Draft = 1,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Inactive = 2,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Prepared = 100000000,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Activated = 100000001,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Archived = 100000002,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Trashed = 100000003,
+    }
+
+    /// <summary>
+    /// 'esl_texttag'.<br />
+    /// esl_texttag
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_texttag_esl_outputtype
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        SignatureFullName = 859300000,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        SignatureInitials = 859300001,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        SignatureCapture = 859300002,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        SignatureMobileCapture = 859300003,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        AutofillSignerName = 859300004,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        AutofillSignerTitle = 859300005,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        AutofillSignerCompany = 859300006,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        AutofillSignedDate = 859300007,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InputLabel = 859300008,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InputTextField = 859300009,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InputTextArea = 859300010,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InputCheckbox = 859300011,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InputRadio = 859300012,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InputList = 859300013,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        QRCode = 859300014,
+    }
+
+    /// <summary>
+    /// 'esl_texttag'.<br />
+    /// esl_texttag
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_texttagtype
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PDFFormField = 859300000,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        StaticPosition = 859300001,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TextAnchor = 859300002,
+    }
+
+    /// <summary>
+    /// 'esl_signer'.<br />
+    /// esl_signer
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public enum esl_signertype
+    {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Contact = 859300000,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        User = 859300001,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Lead = 859300002,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        SomeoneIInvite = 859300003,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Placeholder = 859300004,
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        LocalSigner = 859300005,
+    }
+
+    /// <summary>
+    /// 'sdkmessageprocessingstep'.<br />
+    /// Stage in the execution pipeline that a plug-in is to execute.
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("CrmSvcUtil", "8.2.0.749")]
+    public static class sdkmessageprocessingstep
+    {
+        [System.Runtime.Serialization.DataContractAttribute()]
+        public enum StageEnum
+        {
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            PreValidation = 10,
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            PreOperation = 20,
+            [System.Runtime.Serialization.EnumMemberAttribute()]
+            PostOperation = 40,
+        }
     }
 
     [System.Runtime.Serialization.DataContractAttribute()]

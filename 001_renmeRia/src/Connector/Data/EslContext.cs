@@ -13,7 +13,6 @@ namespace renmeRia.Connector.Data
     using System.Collections.Generic;
     using System.Linq;
     using System.Text.RegularExpressions;
-    using Microsoft.Practices.ObjectBuilder2;
 
     /// <summary>
     /// Represents a source of entities bound to a CrmSchema.csdl file.

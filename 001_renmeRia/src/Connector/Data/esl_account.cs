@@ -708,13 +708,13 @@ namespace renmeRia.Connector.Data
             }
         }
 
-        public Connector.Contract.UrlParts SplitUrl(string url)
+        public Contract.UrlParts SplitUrl(string url)
         {
             return SplitUrl0(url);
         }
-        public static Connector.Contract.UrlParts SplitUrl0(string url)
+        public static Contract.UrlParts SplitUrl0(string url)
         {
-            Connector.Contract.UrlParts parts = new Connector.Contract.UrlParts();
+            Contract.UrlParts parts = new Contract.UrlParts();
             var r = new System.Text.RegularExpressions.Regex(@"(.+)/{(\w+)}");
             parts.SitePath = url;
             parts.DocPath = "Documents";

@@ -385,6 +385,11 @@ namespace renmeRia.Connector.Data
 
         public List<esl_signerlabel> Labels => esl_convention_signerlabel?.ToList() ?? new List<esl_signerlabel>();
         public List<esl_fieldmapping> FieldMappings => esl_convention_fieldmapping?.ToList() ?? new List<esl_fieldmapping>();
+
+        public static class Fields
+        {
+            public const string esl_name = "esl_name";
+        }
     }
 }
 #pragma warning restore CS1591

@@ -344,6 +344,13 @@ namespace renmeRia.Connector.Data
 			}
 		}
 		#endregion
+
+		public static class Fields
+		{
+			public const string esl_parameter1 = "esl_parameter1";
+			public const string esl_parameter2 = "esl_parameter2";
+			public const string esl_response = "esl_response";
+		}
 	}
 
 	#endregion

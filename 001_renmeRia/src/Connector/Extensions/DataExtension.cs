@@ -103,7 +103,7 @@ namespace renmeRia.Connector.Extensions
         /// such as "ERR101". A missing key, too few args or a malformed format string all return
         /// the upper-cased code instead of throwing.
         /// </summary>
-        public static string GetMessage(string errorCode, params object[] args)
+        public static string GetMessage(this string errorCode, params object[] args)
         {
             try
             {

@@ -3,13 +3,13 @@ namespace renmeRia.Crm.Plugins
     using System;
     using System.Runtime.Caching;
 
-    using Microsoft.Practices.Unity;
+    using Unity.Lifetime;
 
     /// <summary>
     /// Keeps a container-managed instance in an ObjectCache for 15 seconds under a per-manager
     /// random key, so a later plugin run can reuse it or rebuild it after expiry.
     /// </summary>
-    public class CachedLifetimeManager : SynchronizedLifetimeManager
+    public class CachedLifetimeManager : SynchronizedLifetimeManager, ITypeLifetimeManager
     {
         private readonly ObjectCache storage;
         private readonly string key;
@@ -28,12 +28,12 @@ namespace renmeRia.Crm.Plugins
             }
         }
 
-        protected override object SynchronizedGetValue()
+        protected override object SynchronizedGetValue(ILifetimeContainer container)
         {
-            return storage.Get(key);
+            return storage.Get(key) ?? NoValue;
         }
 
-        protected override void SynchronizedSetValue(object newValue)
+        protected override void SynchronizedSetValue(object newValue, ILifetimeContainer container)
         {
             // Absolute expiry: the value is dropped 15 seconds after the last set, however often
             // it is read.
@@ -44,8 +44,13 @@ namespace renmeRia.Crm.Plugins
         /// Left empty, so disposing the container does not evict the cached value, which simply
         /// expires.
         /// </summary>
-        public override void RemoveValue()
+        public override void RemoveValue(ILifetimeContainer container = null)
         {
+        }
+
+        protected override LifetimeManager OnCreateLifetimeManager()
+        {
+            return new CachedLifetimeManager(storage);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace renmeRia.Crm.Plugins
     using renmeRia.Connector;
     using renmeRia.Connector.Contract;
     using renmeRia.Connector.Data;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Xrm.Sdk;
 
     public class CommandPlugin : PluginBase

@@ -10,7 +10,7 @@ namespace renmeRia.Crm.Plugins
     using Connector.Extensions;
 
     using Microsoft.Crm.Sdk.Messages;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Xrm.Sdk;
     using Microsoft.Xrm.Sdk.Messages;
 

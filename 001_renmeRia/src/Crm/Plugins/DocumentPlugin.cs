@@ -4,10 +4,12 @@ namespace renmeRia.Crm.Plugins
 
     using Connector;
     using Connector.Commands;
+    using Connector.Contract;
     using Connector.Data;
     using Connector.Extensions;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Resolution;
     using Microsoft.Xrm.Sdk;
 
     public class DocumentPlugin : PluginBase
@@ -51,8 +53,8 @@ namespace renmeRia.Crm.Plugins
                 // Renumbers the remaining documents of the package by the document order field.
                 // The empty Guid in parameter2 is passed to the ReorderChildren command.
                 var entity = new Entity("esl_plugincommand") {
-                    [esl_eslcommand.Fields.esl_parameter1] = image.esl_packageId.Id.ToString(),
-                    [esl_eslcommand.Fields.esl_parameter2] = Guid.Empty.ToString()
+                    [esl_plugincommand.Fields.esl_parameter1] = image.esl_packageId.Id.ToString(),
+                    [esl_plugincommand.Fields.esl_parameter2] = Guid.Empty.ToString()
                 };
                 context.Container.Resolve<ICommand>("ReorderChildren",
                     new PropertyOverride("LoadChildren", PackageChildActionCommand.LoadPackageDocuments),

@@ -1,7 +1,10 @@
 using System;
 using System.Linq;
 using Microsoft.Crm.Sdk.Messages;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Extension;
+using Unity.Injection;
+using Unity.Lifetime;
 using Microsoft.Xrm.Sdk.Client;
 using renmeRia.Connector;
 using renmeRia.Connector.Commands;
@@ -49,9 +52,9 @@ namespace renmeRia.Crm.Plugins
             Container.RegisterType<IPackageService, PackageService>(new HierarchicalLifetimeManager());
             Container.RegisterType<ISignerService, SignerService>(new HierarchicalLifetimeManager());
             Container.RegisterType<IConventionService, ConventionService>(new HierarchicalLifetimeManager());
-            // SharePointService is registered as a single instance for the whole container and its
-            // children, unlike the per-scope services above.
-            Container.RegisterType<ISharePointService, SharePointService>(new ContainerControlledLifetimeManager());
+            // SharePointService is per scope like the services above: it needs the per-call
+            // settings and auth provider, which only the child container holds.
+            Container.RegisterType<ISharePointService, SharePointService>(new HierarchicalLifetimeManager());
             Container.RegisterType<ITextTagService, TextTagService>(new HierarchicalLifetimeManager());
 
             // Validators have no lifetime manager, so Unity creates a new instance on every
@@ -188,7 +191,7 @@ namespace renmeRia.Crm.Plugins
                     esl_package_statuscode.Trashed
                 }),
                 new InjectionProperty("ErrorWrongStatus", new Func<string, string>(status => $"Package with status {status} cannot be Restored.")),
-                new InjectionProperty("StatusToSet", 0),
+                new InjectionProperty("StatusToSet", (object)0),
                 new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_package>((command, connector, package) =>
                 {
                     // The status comes from the ESL side rather than being stored locally, so a
@@ -379,7 +382,7 @@ namespace renmeRia.Crm.Plugins
                     esl_template_statuscode.Trashed
                 }),
                 new InjectionProperty("ErrorWrongStatus", new Func<string, string>(status => $"Template with status {status} cannot be Restored.")),
-                new InjectionProperty("StatusToSet", 0),
+                new InjectionProperty("StatusToSet", (object)0),
                 new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, package) =>
                 {
                     // Whatever status the template had before, it is always restored to Prepared

@@ -6,7 +6,7 @@ using renmeRia.Connector.Contract.Service;
 using renmeRia.Connector.Data;
 using renmeRia.Connector.Extensions;
 using Microsoft.Crm.Sdk.Messages;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Client;
 using Microsoft.Xrm.Sdk.Query;

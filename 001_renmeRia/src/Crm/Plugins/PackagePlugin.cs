@@ -7,7 +7,7 @@ namespace renmeRia.Crm.Plugins
     using renmeRia.Connector.Contract.Service;
     using renmeRia.Connector.Data;
     using renmeRia.Connector.Extensions;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Xrm.Sdk;
     using Microsoft.Xrm.Sdk.Messages;
     using Microsoft.Xrm.Sdk.Metadata;

@@ -13,8 +13,9 @@ using renmeRia.Connector.Contract.Service;
 using renmeRia.Connector.Data;
 using renmeRia.Connector.Extensions;
 using Microsoft.Crm.Sdk.Messages;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
+using Unity.ServiceLocation;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Query;
 
@@ -223,7 +224,7 @@ namespace renmeRia.Crm.Plugins
           {
             Container.RegisterType<IAuthProvider, OnPremiseAuthProvider>();
           }
-          Container.RegisterType<IDocumentService, DocumentService>();
+          Container.RegisterType<IDocumentService, SharePointDocumentService>();
         }
         else
         {

@@ -5,10 +5,10 @@ using renmeRia.Connector.Contract;
 using renmeRia.Connector.Contract.Service;
 using renmeRia.Connector.Extensions;
 using Microsoft.Crm.Sdk.Messages;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using Microsoft.Xrm.Sdk;
 using System;
-using schema = renmeRia.Connector.Data.esl_templatedocument.Schema;
 
 
 namespace renmeRia.Crm.Plugins

@@ -3,7 +3,7 @@ using renmeRia.Connector.Contract;
 using renmeRia.Connector.Contract.Service;
 using renmeRia.Connector.Data;
 using renmeRia.Connector.Extensions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Xrm.Sdk;
 using System;
 using System.Collections.Generic;

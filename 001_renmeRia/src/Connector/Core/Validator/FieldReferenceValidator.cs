@@ -3,7 +3,7 @@ using System.Linq;
 using renmeRia.Connector.Contract;
 using renmeRia.Connector.Data;
 using renmeRia.Connector.Extensions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace renmeRia.Connector.Core.Validator
 {

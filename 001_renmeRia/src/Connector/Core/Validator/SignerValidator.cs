@@ -31,7 +31,7 @@ namespace renmeRia.Connector.Core.Validator
             }
             // For ID authentication, question 1 is checked first. ERR131 is reported only when
             // question 1 is complete.
-            if (signer.esl_authenticationmethod?.Value == (int) esl_authenticationmethod.ID)
+            if (signer.esl_authenticationmethod?.Value == (int) esl_authenticationmethod.QA)
             {
                 if (signer.HasIncompleteQuestion1())
                     results.AppendMessage("ERR129");
