@@ -111,7 +111,7 @@ namespace renmeRia.Connector
             CreateMap<esl_template, esl_package>()
                 .IgnoreAllMembers().IgnoreAllPropertiesWithAnInaccessibleSetter()
                 .ForMember(d => d.Id, opt => opt.UseDestinationValue())
-                .ForMember(d => d.LogicalName, opt => opt.UseDestinationValue())
+                .ForMember(d => d.LogicalName, opt => opt.Ignore())
                 .ForMember(d => d.esl_emailmessage, opt => opt.MapFrom(s => s.esl_emailmessage))
                 .ForMember(d => d.esl_enforcesignerorder, opt => opt.MapFrom(s => s.esl_enforcesignerorder))
                 .ForMember(d => d.esl_autocomplete, opt => opt.MapFrom(s => s.esl_autocomplete.GetValueOrDefault()))

@@ -47,6 +47,7 @@ namespace renmeRia.Crm.Plugins
             // returns the current server values rather than stale tracked copies.
             Container.RegisterType<IEslContext, EslContext>(
                 new HierarchicalLifetimeManager(),
+                new InjectionConstructor(typeof(Microsoft.Xrm.Sdk.IOrganizationService), typeof(IRalnevioSetting), typeof(ISharePointService)),
                 new InjectionProperty("MergeOption", MergeOption.NoTracking));
 
             Container.RegisterType<IPackageService, PackageService>(new HierarchicalLifetimeManager());
