@@ -110,7 +110,7 @@ namespace renmeRia.Connector.Connector
 
         public void RemoveMappings(ILocalPluginContext context, esl_package target)
         {
-            var relationShip = new Relationship("esl_package_signerlabel");
+            var relationShip = new Relationship("esl_package_fieldreference");
             context.DataContext.LoadProperty(target, relationShip);
             var mappings = new EntityReferenceCollection();
             target.FieldMappings.Select(f => f.ToEntityReference()).ToList().ForEach(r => mappings.Add(r));
@@ -209,7 +209,7 @@ namespace renmeRia.Connector.Connector
         public EntityReference CloneSignerLabel(Guid signerLabelId, bool sameParent)
         {
             var target = _context.DataContext.esl_signerlabelSet.First(s => s.Id == signerLabelId);
-            _context.DataContext.LoadProperty(target, "esl_conventionId");
+            _context.DataContext.LoadProperty(target, "esl_convention_signerlabel");
             _context.DataContext.LoadProperty(target, "esl_label_texttag");
             var clone = _context.Mapper.Map<esl_signerlabel>(target);
             if(sameParent)

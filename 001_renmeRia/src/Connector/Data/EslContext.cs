@@ -359,7 +359,7 @@ namespace renmeRia.Connector.Data
 
         public IList<Entity> GetEntities(QueryBase query)
         {
-            throw new NotSupportedException();
+            return ((RetrieveMultipleResponse)Execute(new RetrieveMultipleRequest { Query = query })).EntityCollection.Entities;
         }
 
         public esl_package LoadPackage(Guid id, bool children)

@@ -84,9 +84,7 @@ namespace renmeRia.Crm.Plugins
             {
                 documentUrl = context.Settings.esl_sharepointdocumentsurl;
                 
-                // The filter is lowercased but the match below is case-sensitive. A
-                // server-relative URL holding upper-case letters therefore never matches a
-                // mixed-case package name.
+                // The filter is lowercased and matched against the lowercased server-relative URL.
                 var filter = context
                     .PluginExecutionContext
                     .InputParameters["PackageName"]
@@ -105,7 +103,7 @@ namespace renmeRia.Crm.Plugins
 
                 var documents = spService.GetAllfiles(parts.SitePath, parts.DocPath, null);
                 documentList.AddRange(
-                    documents.Where(r => string.IsNullOrWhiteSpace(filter) || r.ServerRelativeUrl.Contains(filter)));
+                    documents.Where(r => string.IsNullOrWhiteSpace(filter) || r.ServerRelativeUrl.ToLowerInvariant().Contains(filter)));
             }
             else
             {

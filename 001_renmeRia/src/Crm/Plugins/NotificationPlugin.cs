@@ -97,12 +97,12 @@ namespace renmeRia.Crm.Plugins
             {
                 case PackageEvents.PACKAGE_ARCHIVE:
                     UpdateRecordState(context.OrganizationService, package.ToEntityReference(),
-                        esl_packageState.Active.ToOptionSetValue(),
+                        esl_packageState.Completed.ToOptionSetValue(),
                         esl_package_statuscode.Archived.ToOptionSetValue());
                     break;
                 case PackageEvents.PACKAGE_TRASH:
                     UpdateRecordState(context.OrganizationService, package.ToEntityReference(),
-                        esl_packageState.Active.ToOptionSetValue(),
+                        esl_packageState.Completed.ToOptionSetValue(),
                         esl_package_statuscode.Trashed.ToOptionSetValue());
                     break;
                 case PackageEvents.PACKAGE_COMPLETE:
@@ -114,17 +114,17 @@ namespace renmeRia.Crm.Plugins
                     RunWorkflow(context.OrganizationService, package, "PackagePostCompleteWorkflow");
                     break;
                 case PackageEvents.PACKAGE_ACTIVATE:
-                    // Each signer with at least one signature in the remote package is marked
-                    // email sent. Every other signer counts toward total. For example, 3 signers
-                    // with 1 unsigned gives total 1, reported as "0" of 1.
+                    // Each signer with at least one signature in the remote package is marked no
+                    // action taken and counts toward total; every other signer is marked email
+                    // sent. For example, 3 signers of whom 1 has no signature give "0" of 2.
                     context.DataContext.LoadSigners(package);
                     var statusDetails = new System.Text.StringBuilder();
                     int total = 0;
                     package.Signers.ToList().ForEach(crmSigner =>
                     {
                         var newStatus = SignerHasSignature(context, notification.esl_packageid, crmSigner.esl_emailaddress)
-                            ? esl_signer_esl_signingstatus.Emailsent
-                            : esl_signer_esl_signingstatus.Noactiontaken;
+                            ? esl_signer_esl_signingstatus.Noactiontaken
+                            : esl_signer_esl_signingstatus.Emailsent;
 
                         if (newStatus == esl_signer_esl_signingstatus.Noactiontaken)
                             total++;

@@ -298,10 +298,10 @@ namespace renmeRia.Crm.Plugins
 
             // The stored lookup value is read from the pre-image, so the attribute must be present
             // in that image.
-            if (!previous.Attributes.ContainsKey(relationship.ReferencedAttribute))
+            if (!previous.Attributes.ContainsKey(relationship.ReferencingAttribute))
                 return;
 
-            var referenced = previous[relationship.ReferencedAttribute] as EntityReference;
+            var referenced = previous[relationship.ReferencingAttribute] as EntityReference;
             if (referenced != null)
             { 
                 service.Disassociate(referenced.LogicalName, referenced.Id, new Relationship(relationship.SchemaName), new EntityReferenceCollection { previous.ToEntityReference() });

@@ -100,10 +100,10 @@ namespace renmeRia.Crm.Plugins
                     target.esl_signertype = Data.esl_signertype.Contact.ToOptionSetValue();
                 }
             }
-            else if (target.Contains("esl_lead") &&
+            else if (target.Contains("esl_leadid") &&
                      !target.Contains("esl_emailaddress"))
             {
-                var leadRef = target["esl_lead"] as EntityReference;
+                var leadRef = target["esl_leadid"] as EntityReference;
                 var lead = context.DataContext.LeadSet.FirstOrDefault(c => c.Id == leadRef.Id);
                 if (lead != null)
                 {
@@ -113,19 +113,16 @@ namespace renmeRia.Crm.Plugins
                     target.esl_signertype = Data.esl_signertype.Lead.ToOptionSetValue();
                 }
             }
-            else if (target.Contains("esl_user") &&
+            else if (target.Contains("esl_userid") &&
                      !target.Contains("esl_emailaddress"))
             {
-                var userRef = target["esl_user"] as EntityReference;
-                // The user reference id is looked up in the lead set, so signer details are filled
-                // only when a lead with that same id exists; otherwise the signer is created
-                // unchanged.
-                var lead = context.DataContext.LeadSet.FirstOrDefault(c => c.Id == userRef.Id);
-                if (lead != null)
+                var userRef = target["esl_userid"] as EntityReference;
+                var user = context.DataContext.SystemUserSet.FirstOrDefault(c => c.Id == userRef.Id);
+                if (user != null)
                 {
-                    target.esl_firstname = lead.FirstName;
-                    target.esl_lastname = lead.LastName;
-                    target.esl_emailaddress = lead.EMailAddress1;
+                    target.esl_firstname = user.FirstName;
+                    target.esl_lastname = user.LastName;
+                    target.esl_emailaddress = user.InternalEMailAddress;
                     target.esl_signertype = Data.esl_signertype.User.ToOptionSetValue();
                 }
             }

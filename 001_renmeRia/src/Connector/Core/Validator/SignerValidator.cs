@@ -19,9 +19,7 @@ namespace renmeRia.Connector.Core.Validator
             {
                 results.AppendMessage("ERR104");
             }
-            // The && binds before the ||, so empty basic info gives ERR104 for any signer type. A
-            // local signer with empty info gets it appended twice.
-            if (type == esl_signertype.Contact && signer.esl_contactId == null || signer.HasEmptyBasicInfo())
+            if (type == esl_signertype.Contact && (signer.esl_contactId == null || signer.HasEmptyBasicInfo()))
             {
                 results.AppendMessage("ERR104");
             }
@@ -29,7 +27,7 @@ namespace renmeRia.Connector.Core.Validator
             {
                 results.AppendMessage("ERR115");
             }
-            // For ID authentication, question 1 is checked first. ERR131 is reported only when
+            // For QA authentication, question 1 is checked first. ERR131 is reported only when
             // question 1 is complete.
             if (signer.esl_authenticationmethod?.Value == (int) esl_authenticationmethod.QA)
             {
