@@ -104,7 +104,7 @@ namespace renmeRia.Tests
         /// <summary>Starts one of the stand-in programs (stubs/&lt;name&gt;) under mono, as README does.</summary>
         protected static Process Start(string name, string arguments)
         {
-            var here = Path.GetDirectoryName(typeof(CrmTest).Assembly.Location);
+            var here = AppDomain.CurrentDomain.BaseDirectory;
             var root = here;
             while (!System.IO.File.Exists(Path.Combine(root, "renmeRia.sln"))) root = Path.GetDirectoryName(root);
             var configuration = here.Contains($"{Path.DirectorySeparatorChar}Release{Path.DirectorySeparatorChar}") ? "Release" : "Debug";
