@@ -45,7 +45,6 @@ namespace CrmHost
                 }
                 catch (Exception e)
                 {
-                    if (Environment.GetEnvironmentVariable("CRMHOST_TRACE") != null) Console.Error.WriteLine(e.Message);
                     var lines = e.Message.Split('\n').Select(l => l.TrimEnd()).Where(l => l.Length > 0).ToList();
                     var last = lines.FindIndex(l => l.Contains("|  at "));
                     if (last >= 0) lines[last] = lines[last].Substring(0, lines[last].IndexOf("|  at "));

@@ -36,6 +36,14 @@ namespace renmeRia.Tests
                 Assert.Equal(new[] { "/sites/x/Completed/Acme Contract/signed.pdf" }, Fetch(null, "ACME contract").Select(d => (string)d["ServerRelativeUrl"]));
                 Assert.Equal(Convert.ToBase64String(Pdf), (string)Fetch("/sites/x/Documents/contract.pdf", "false").Single()["DocumentBody"]);
 
+                // A package document kept in SharePoint goes to ESL with the file's bytes.
+                var package = Service.Create(new esl_package { esl_name = "From SharePoint" });
+                Service.Create(new esl_document { esl_name = "contract.pdf", esl_filename = "sharepoint:///sites/x/Documents/contract.pdf", esl_packageId = new EntityReference("esl_package", package), esl_documentorder = 1 });
+                Command("CreatePackage", package);
+                var webId = Get<esl_package>(package).esl_webpackageid;
+                var document = Esl(webId).Documents.Single();
+                Assert.Equal(Pdf, new Ralnevio.ESL.SDK.EslClient("a2V5", Get<esl_account>(AccountId).esl_apiurl).DownloadDocument(new Ralnevio.ESL.SDK.PackageId(webId), document.Id));
+
                 Service.Update(new esl_account { Id = AccountId, esl_sharepointpassword = "wrong" });
                 Assert.StartsWith("The remote server returned an error: (401) Unauthorized.", Refused(() => Fetch(null, null)));
             }
