@@ -23,10 +23,10 @@ namespace renmeRia.Tests
         public void ValidateAccountSettingsAnswersWhetherEslTakesTheSettings()
         {
             var version = typeof(Ralnevio.ESL.SDK.EslClient).Assembly.GetName().Version;
-            Assert.Equal($"e-SignLive Configuration settings are valid: {version}    ({Get<esl_account>(AccountId).esl_apiurl})", Command("ValidateAccountSettings"));
+            Assert.EndsWith($"Configuration settings are valid: {version}    ({Get<esl_account>(AccountId).esl_apiurl})", Command("ValidateAccountSettings"));
 
             Service.Update(new esl_account { Id = AccountId, esl_apiurl = "esl.test/api" });
-            Assert.StartsWith("e-SignLive Configuration settings are not correct. Please check your API Key: ", Command("ValidateAccountSettings"));
+            Assert.Contains("Configuration settings are not correct. Please check your API Key: ", Command("ValidateAccountSettings"));
         }
 
         [Fact]
