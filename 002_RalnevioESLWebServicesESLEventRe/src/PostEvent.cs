@@ -68,7 +68,7 @@ namespace Ralnevio.ESL.WebServices.ESLEventReceiverService
         {
             try
             {
-                CrmServiceClient crmConn = new CrmServiceClient(System.Configuration.ConfigurationManager.ConnectionStrings["CrmLocal"].ConnectionString);
+                using CrmServiceClient crmConn = new CrmServiceClient(System.Configuration.ConfigurationManager.ConnectionStrings["CrmLocal"].ConnectionString);
                 IOrganizationService crmService = (IOrganizationService)crmConn.OrganizationServiceProxy;
 
                 LogInfo("Created connection successfully");
@@ -88,6 +88,7 @@ namespace Ralnevio.ESL.WebServices.ESLEventReceiverService
             catch (Exception e)
             {
                 LogException(e.Message, e);
+                throw;
             }
         }
     }

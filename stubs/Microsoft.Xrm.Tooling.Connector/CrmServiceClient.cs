@@ -7,7 +7,7 @@ using Microsoft.Xrm.Sdk.Query;
 
 namespace Microsoft.Xrm.Tooling.Connector
 {
-    public class CrmServiceClient
+    public class CrmServiceClient : IDisposable
     {
         static readonly global::Crm.Organization Organization = new global::Crm.Organization();
 
@@ -20,6 +20,9 @@ namespace Microsoft.Xrm.Tooling.Connector
         }
 
         public IOrganizationService OrganizationServiceProxy { get; }
+
+        // The in-memory connection holds nothing that needs releasing.
+        public void Dispose() { }
 
         // Passes each call to the in-memory CRM and writes one line for it to standard output.
         class LoggingService : IOrganizationService

@@ -101,14 +101,20 @@ namespace renmeRia.Tests
             return port;
         }
 
-        /// <summary>Starts one of the stand-in programs (stubs/&lt;name&gt;) under mono, as README does.</summary>
-        protected static Process Start(string name, string arguments)
+        /// <summary>The folder one of the stand-in programs (stubs/&lt;name&gt;) is built into.</summary>
+        protected static string StandInFolder(string name)
         {
             var here = AppDomain.CurrentDomain.BaseDirectory;
             var root = here;
             while (!System.IO.File.Exists(Path.Combine(root, "renmeRia.sln"))) root = Path.GetDirectoryName(root);
             var configuration = here.Contains($"{Path.DirectorySeparatorChar}Release{Path.DirectorySeparatorChar}") ? "Release" : "Debug";
-            var exe = Path.Combine(root, "stubs", name, "bin", configuration, "net462", name + ".exe");
+            return Path.Combine(root, "stubs", name, "bin", configuration, "net462");
+        }
+
+        /// <summary>Starts one of the stand-in programs (from its folder, or a copy of it) under mono, as README does.</summary>
+        protected static Process Start(string name, string arguments, string folder = null)
+        {
+            var exe = Path.Combine(folder ?? StandInFolder(name), name + ".exe");
             var process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {arguments}") { UseShellExecute = false, RedirectStandardOutput = true });
             process.StandardOutput.ReadLine(); // the program says it is listening
             return process;

@@ -78,6 +78,26 @@ namespace renmeRia.Tests
             }
             var create = output.Split('\n').Single(l => l.StartsWith("CRM Create esl_renmerianotification "));
             Assert.Contains("{esl_id=pkg-42, esl_status=PACKAGE_COMPLETE, esl_packageid=pkg-42, esl_session=signer-1, esl_message=done}", create);
+
+            // With no CRM connection (its Url left out of Web.config) the event is answered as failed.
+            var copy = Path.Combine(Path.GetTempPath(), "receiver-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(copy);
+            foreach (var file in Directory.GetFiles(StandInFolder("EventReceiverHost"))) System.IO.File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+            var config = Path.Combine(copy, "EventReceiverHost.exe.config");
+            System.IO.File.WriteAllText(config, System.IO.File.ReadAllText(config).Replace(";Url=http://127.0.0.1/renmeria", ""));
+            receiver = Start("EventReceiverHost", url, copy);
+            try
+            {
+                var web = new WebClient();
+                web.Headers[HttpRequestHeader.ContentType] = "application/json";
+                Assert.StartsWith("\"FAILED", web.UploadString(url + "PostESLEvent", "{\"name\":\"PACKAGE_COMPLETE\",\"packageId\":\"pkg-42\"}"));
+            }
+            finally
+            {
+                receiver.Kill();
+                receiver.WaitForExit();
+                Directory.Delete(copy, true);
+            }
         }
 
         [Theory]
