@@ -116,7 +116,7 @@ namespace Crm
         }
 
         /// <summary>The record as the service returns it to plug-ins: of its early-bound class (the assembly holds the proxy
-        /// types), with the asked columns and the key, option-set labels and lookup names.</summary>
+        /// types), with the asked columns and the key, option-set and two-option labels and lookup names.</summary>
         internal Entity Project(Entity record, string[] columns)
         {
             var e = types.TryGetValue(record.LogicalName, out var t) ? (Entity)Activator.CreateInstance(t.Class) : new Entity(record.LogicalName);
@@ -125,6 +125,7 @@ namespace Crm
             {
                 var v = e[a.Key] = Clone(a.Value);
                 if (v is OptionSetValue o) e.FormattedValues[a.Key] = Label(record.LogicalName, a.Key, o.Value);
+                if (v is bool b) e.FormattedValues[a.Key] = b ? "Yes" : "No"; // a two-option attribute's default labels
                 if (v is EntityReference r && r.Name == null) r.Name = Find(r.LogicalName, r.Id)?.GetAttributeValue<object>(PrimaryName(r.LogicalName)) as string;
             }
             return e;

@@ -43,6 +43,11 @@ namespace renmeRia.Tests
                 var login = $"http://127.0.0.1:{eslPort}/connectors/api/v2/authorization/oauth2/dynamicscrm/login/renmeria/?redirect_uri={{redirectUri}}&client_id=crm-client-1";
                 Assert.Equal(login, Command("SetCallbackURL", "unused", null, "http://127.0.0.1:9/PostESLEvent"));
                 Assert.Equal(login, Command("SetCallbackURL", "unused", null, "http://127.0.0.1:9/Events"));
+
+                // ESL's error answer and the URL reach the response.
+                Service.Update(new esl_account { Id = AccountId, esl_apiurl = $"http://127.0.0.1:{eslPort}/esl" });
+                Assert.Equal($"error: The remote server returned an error: (404) Not Found. http://127.0.0.1:{eslPort}/esl/v2/configuration/dynamicscrm/renmeria",
+                    Command("SetCallbackURL", "unused", null, "http://127.0.0.1:9/Events"));
             }
             finally
             {
@@ -50,8 +55,13 @@ namespace renmeRia.Tests
                 standIns.WaitForExit();
                 output = standIns.StandardOutput.ReadToEnd();
             }
+            // So do a connection that fails and the URL.
+            Service.Update(new esl_account { Id = AccountId, esl_apiurl = $"http://127.0.0.1:{eslPort}/api" });
+            var refused = Command("SetCallbackURL", "unused", null, "http://127.0.0.1:9/Events");
+            Assert.StartsWith("error: ", refused);
+            Assert.EndsWith($" http://127.0.0.1:{eslPort}/connectors/api/v2/configuration/dynamicscrm/renmeria", refused);
             var calls = output.Split('\n').Where(l => l.StartsWith("ESL ")).ToList();
-            Assert.Equal(3, calls.Count);
+            Assert.Equal(4, calls.Count);
             Assert.StartsWith("ESL POST /connectors/api/v2/configuration/dynamicscrm/renmeria -> 200 stored for renmeria", calls[0]);
             Assert.Contains("\"url\":\"http://127.0.0.1:9/PostESLEvent\"", calls[0]);
             Assert.StartsWith("ESL POST /connectors/api/v2/configuration/dynamicscrm/renmeria -> 304", calls[1]);

@@ -112,6 +112,11 @@ namespace renmeRia.Tests
             var tagClone = Get<esl_texttag>(Clone(tag: tag));
             Assert.Equal("Clone of [Buyer_SignatureCapture]", tagClone.esl_name);
             Assert.Equal(label, tagClone.esl_signerlabelId.Id);
+            var untyped = Service.Create(new esl_texttag
+            {
+                esl_name = "Note", esl_signerlabelId = new EntityReference("esl_signerlabel", label), esl_outputtype = new OptionSetValue((int)esl_texttag_esl_outputtype.InputTextField)
+            });
+            Assert.Null(Get<esl_texttag>(Clone(tag: untyped)).esl_type);
 
             Assert.Contains("Unable to parse id [no-guid] of entity esl_signerlabel", Refused(() => Clone(label: "no-guid")));
         }

@@ -96,6 +96,8 @@ namespace renmeRia.Tests
 
             Service.Update(new esl_renmerianotification { Id = notification, esl_message = "checked" });
             Assert.Equal((1, (int)esl_package_statuscode.Sent), Status(package));
+            Service.Update(new esl_renmerianotification { Id = notification, esl_message = null });
+            Assert.Equal((1, (int)esl_package_statuscode.Sent), Status(package));
 
             Service.Update(new esl_renmerianotification { Id = notification, esl_message = "$replay" });
             Assert.Equal((0, (int)esl_package_statuscode.Expired), Status(package));

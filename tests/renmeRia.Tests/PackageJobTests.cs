@@ -63,6 +63,10 @@ namespace renmeRia.Tests
             Assert.Equal(new[] { "Buyer", "Seller" }, Names<esl_signerlabel>("esl_packageid", id).OrderBy(n => n));
             Assert.Equal(new[] { "new_amount" }, Names<esl_fieldreference>("esl_packageid", id));
             Assert.Equal(("contact", "Jane Doe", jane.ToString(), 2), (package.esl_lookupentitytype, package.esl_lookuprecordname, package.esl_loopkuprecordguid, package.GetAttributeValue<int?>("esl_lookupobjecttype")));
+
+            var nameless = Service.Create(new Contact { EMailAddress1 = "x@example.com" });
+            package = Get<esl_package>(Service.Create(new esl_package { esl_name = "No name", ["new_contactid"] = new EntityReference("contact", nameless) }));
+            Assert.Equal(("contact", null), (package.esl_lookupentitytype, package.esl_lookuprecordname));
         }
 
         [Fact]

@@ -48,6 +48,7 @@ namespace renmeRia.Tests
         [InlineData("ERR101 file type not accepted")]
         [InlineData("ERR105 empty file")]
         [InlineData("ERR106 file too large")]
+        [InlineData("NOCODE related-record mapping without its type")]
         public void CreatePackageReportsTheBrokenRule(string rule)
         {
             var code = rule.Substring(0, 6);
@@ -89,6 +90,11 @@ namespace renmeRia.Tests
                     Service.Create(new Annotation { ObjectId = new EntityReference("esl_document", empty), ObjectTypeCode = "esl_document", FileName = "empty.pdf", IsDocument = true, DocumentBody = "" });
                     break;
                 case "ERR106 file too large": Service.Update(new esl_account { Id = AccountId, esl_maximumdocumentsize = 0 }); break;
+                case "NOCODE related-record mapping without its type":
+                    var convention = new EntityReference("esl_convention", NewConvention("Sales", "email", "Buyer"));
+                    Service.Update(new esl_package { Id = id, esl_lookupentitytype = "contact", esl_lookuprecordname = "Jane Doe", esl_insertdynamiccrmvalues = true, esl_conventionId = convention });
+                    Service.Create(new esl_fieldreference { esl_fieldname = "email", esl_enabled = true, esl_mappingtype = new OptionSetValue((int)esl_fieldreference_esl_mappingtype.RelatedEntity), esl_packageId = new EntityReference("esl_package", id) });
+                    break;
             }
             if (change != null)
             {
@@ -99,7 +105,7 @@ namespace renmeRia.Tests
 
             var message = Refused(() => Command("CreatePackage", id));
 
-            Assert.StartsWith(code.GetMessage() + (code == "ERR101" ? ".docx" : ""), message);
+            Assert.StartsWith(code == "NOCODE" ? "Package Sales contract: no enabled field mapping" : code.GetMessage() + (code == "ERR101" ? ".docx" : ""), message);
             Assert.Equal(code, message.Trim().Split('\n').Last());
         }
     
@@ -108,7 +114,7 @@ namespace renmeRia.Tests
         public void PreparedPackageCarriesSigningOrderPlaceholdersDocumentIndexAndSettingsToEsl()
         {
             var id = NewPackage();
-            Service.Update(new esl_package { Id = id, esl_enforcesignerorder = true, esl_inpersonsigning = true, esl_description = "For Jane" });
+            Service.Update(new esl_package { Id = id, esl_enforcesignerorder = true, esl_inpersonsigning = true, esl_description = "For Jane", esl_autocomplete = true });
             AddSigner(id, "Carol", 9);
             AddSigner(id, "Bob", 5);
             Service.Create(new esl_signer
@@ -126,7 +132,42 @@ namespace renmeRia.Tests
             Assert.Equal(new[] { "Witness" }, esl.Placeholders.Select(p => p.PlaceholderName));
             Assert.Equal(new[] { ("contract", 1), ("terms", 2), ("annex", 3) }, esl.Documents.OrderBy(d => d.Index).Select(d => (d.Name, d.Index)));
             Assert.Equal((true, true, false), (esl.Settings.EnableInPerson, esl.Settings.EnableOptOut, esl.Settings.CeremonyLayoutSettings.SessionBar));
-            Assert.Equal(("en-US", "For Jane", "ada@example.com"), (esl.Language.Name, esl.Description, esl.SenderInfo.Email));
+            Assert.Equal(("en-US", "For Jane", "ada@example.com", true), (esl.Language.Name, esl.Description, esl.SenderInfo.Email, esl.Autocomplete));
+        }
+
+        [Fact]
+        public void TextTagsOfADynamicPackageTakeTheLinkedRecordsValuesAndLabels()
+        {
+            Org.AddRelationship("new_contact_package", "contact", "esl_package", "new_contactid");
+            var jane = Service.Create(new Contact { FirstName = "Jane", LastName = "Doe", ["donotemail"] = true });
+            var convention = Service.Create(new esl_convention { esl_name = "Sales" });
+            var label = Service.Create(new esl_signerlabel
+            {
+                esl_name = "Buyer", esl_conventionId = new EntityReference("esl_convention", convention),
+                esl_texttagtype = new OptionSetValue((int)esl_texttagtype.TextAnchor), esl_signaturecapture = true
+            });
+            Service.Create(new esl_texttag
+            {
+                esl_name = "Buyer_NoEmail", esl_signerlabelId = new EntityReference("esl_signerlabel", label), esl_text = "No email",
+                esl_type = new OptionSetValue((int)esl_texttagtype.TextAnchor), esl_outputtype = new OptionSetValue((int)esl_texttag_esl_outputtype.InputTextField)
+            });
+            var id = Service.Create(new esl_package
+            {
+                esl_name = "Sales contract", esl_conventionId = new EntityReference("esl_convention", convention), esl_autopreparewithtexttags = true,
+                esl_insertdynamiccrmvalues = true, ["new_contactid"] = new EntityReference("contact", jane)
+            });
+            AddDocument(id, "contract.pdf", 1);
+            Service.Update(new esl_signer { Id = List<esl_signer>("esl_packageid", id).Single().Id, esl_signerlabelId = new EntityReference("esl_signerlabel", List<esl_signerlabel>("esl_packageid", id).Single().Id) });
+            Service.Create(new esl_fieldreference
+            {
+                esl_fieldname = "Buyer_NoEmail", esl_enabled = true, esl_insert = true, esl_mappingtype = new OptionSetValue((int)esl_fieldreference_esl_mappingtype.RelatedEntity),
+                esl_relatedobjecttype = "contact", esl_fieldschemapath = "donotemail", esl_packageId = new EntityReference("esl_package", id)
+            });
+
+            Command("CreatePackage", id);
+
+            var fields = Esl(Get<esl_package>(id).esl_webpackageid).Documents.Single().Signatures.SelectMany(s => s.Fields);
+            Assert.Equal("Yes", fields.Single().Value);
         }
 
         [Fact]

@@ -30,7 +30,7 @@ namespace renmeRia.Connector
                 .ConstructUsing(s => new Ralnevio.ESL.SDK.DocumentPackage(
                         string.IsNullOrWhiteSpace(s.esl_webpackageid) ? null : new Ralnevio.ESL.SDK.PackageId(s.esl_webpackageid),
                         s.esl_name,
-                        !(s.esl_autocomplete ?? false),
+                        s.esl_autocomplete ?? false,
                         new List<Ralnevio.ESL.SDK.Signer>(),
                         new List<Ralnevio.ESL.SDK.Signer>(),
                         new List<Ralnevio.ESL.SDK.Document>()))
@@ -212,15 +212,15 @@ namespace renmeRia.Connector
                 .ForMember(d => d.esl_smsphone, opt => opt.Condition(s => !s.IsPlaceholderSigner() && s.AuthenticationMethod == Ralnevio.ESL.SDK.AuthenticationMethod.SMS))
                 .ForMember(d => d.esl_smsphone, opt => opt.MapFrom(s => s.PhoneNumber))
                 .ForMember(d => d.esl_question1, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Any()))
-                .ForMember(d => d.esl_question1, opt => opt.MapFrom(s => s.ChallengeQuestion[0].Answer))
+                .ForMember(d => d.esl_question1, opt => opt.MapFrom(s => s.ChallengeQuestion[0].Question))
                 .ForMember(d => d.esl_answer1, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Any()))
-                .ForMember(d => d.esl_answer1, opt => opt.MapFrom(s => s.ChallengeQuestion[0].Question))
+                .ForMember(d => d.esl_answer1, opt => opt.MapFrom(s => s.ChallengeQuestion[0].Answer))
                 .ForMember(d => d.esl_maskanswer1, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Any()))
                 .ForMember(d => d.esl_maskanswer1, opt => opt.MapFrom(s => s.ChallengeQuestion[0].MaskOption == Ralnevio.ESL.SDK.Challenge.MaskOptions.MaskInput))
                 .ForMember(d => d.esl_question2, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Count > 1))
-                .ForMember(d => d.esl_question2, opt => opt.MapFrom(s => s.ChallengeQuestion[1].Answer))
+                .ForMember(d => d.esl_question2, opt => opt.MapFrom(s => s.ChallengeQuestion[1].Question))
                 .ForMember(d => d.esl_answer2, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Count > 1))
-                .ForMember(d => d.esl_answer2, opt => opt.MapFrom(s => s.ChallengeQuestion[1].Question))
+                .ForMember(d => d.esl_answer2, opt => opt.MapFrom(s => s.ChallengeQuestion[1].Answer))
                 .ForMember(d => d.esl_maskanswer2, opt => opt.PreCondition(s => !s.IsPlaceholderSigner() && s.ChallengeQuestion.Count > 1))
                 .ForMember(d => d.esl_maskanswer2, opt => opt.MapFrom(s => s.ChallengeQuestion[1].MaskOption == Ralnevio.ESL.SDK.Challenge.MaskOptions.MaskInput))
                 .ForMember(d => d.esl_authenticationmethod, opt => opt.MapFrom((s, d) =>
@@ -475,10 +475,10 @@ namespace renmeRia.Connector
                 .WithDescription(s.esl_description)
                 .EnableExtraction();
 
-            var result = builder.Build();
-
             if (!string.IsNullOrWhiteSpace(s.esl_esldocid))
                 builder.WithId(s.esl_esldocid);
+
+            var result = builder.Build();
 
             return result;
         }

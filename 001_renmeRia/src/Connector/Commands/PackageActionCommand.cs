@@ -33,7 +33,7 @@ namespace renmeRia.Connector.Commands
 			{
 				// A missing parameter becomes an empty string, which fails GUID parsing and raises
 				// renmeRiaException rather than InvalidOperationException.
-				var id = GetParameters(targetEntity["esl_parameter1"] as string ?? string.Empty);
+				var id = GetParameters(targetEntity.GetAttributeValue<object>("esl_parameter1") as string ?? string.Empty);
 
 				packageName = id.ToString();
 

@@ -80,8 +80,8 @@ namespace renmeRia.Connector.Commands
             try
             {
                 // A missing parameter defaults to the empty GUID, so ItemId then matches no child.
-                param1 = target["esl_parameter1"]as string??Guid.Empty.ToString() ;
-                param2 = target["esl_parameter2"] as string??Guid.Empty.ToString();
+                param1 = target.GetAttributeValue<object>("esl_parameter1")as string??Guid.Empty.ToString() ;
+                param2 = target.GetAttributeValue<object>("esl_parameter2") as string??Guid.Empty.ToString();
                 PackageId = new Guid(param1);
                 ItemId = new Guid(param2);
             }

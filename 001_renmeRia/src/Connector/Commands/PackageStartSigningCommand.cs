@@ -33,7 +33,7 @@ namespace renmeRia.Connector.Commands
             {
                 // A missing or non-string parameter falls back to the empty Guid, so parsing
                 // succeeds and the retrieve by that id is what fails.
-                correlationXml = targetEntity[esl_plugincommand.Fields.esl_parameter1] as string ?? Guid.Empty.ToString();
+                correlationXml = targetEntity.GetAttributeValue<object>(esl_plugincommand.Fields.esl_parameter1) as string ?? Guid.Empty.ToString();
                 var validatingEntityGuid = new Guid(correlationXml);
                 var package = Context.OrganizationService.Retrieve(esl_package.EntityLogicalName, validatingEntityGuid, new ColumnSet(new[] { esl_package.Fields.esl_webpackageid })).ToEntity<esl_package>();
                 // The web package id is set only once the package has been sent, so an empty id

@@ -36,7 +36,7 @@ namespace renmeRia.Connector.Commands
             var correlationId = "<Not Set>";
             try
             {
-                var correlationXml = targetEntity[esl_plugincommand.Fields.esl_parameter1] as string ?? string.Empty;
+                var correlationXml = targetEntity.GetAttributeValue<object>(esl_plugincommand.Fields.esl_parameter1) as string ?? string.Empty;
                 var validatingEntityGuid = GetParameters(correlationXml);
                 correlationId = validatingEntityGuid.ToString();
 

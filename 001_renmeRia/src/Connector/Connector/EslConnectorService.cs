@@ -293,15 +293,14 @@ namespace renmeRia.Connector.Connector
             }
             catch (WebException ex)
             {
-                // A WebException without a response, such as a connection failure, would make this
-                // cast null and throw a NullReferenceException here.
-                if (((HttpWebResponse) ex.Response).StatusCode == HttpStatusCode.NotModified)
-                    RunRequest(url, config, "PUT");
+                // A WebException without a response, such as a connection failure, is rethrown.
+                if ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotModified)
+                    using (ex.Response) RunRequest(url, config, "PUT");
                 else
                 {
-                    // Adds the request URL to the exception data before rethrowing, for
-                    // diagnostics.
-                    ex.Data.Add("Url", url.ToString());
+                    // The request URL is in the exception data before rethrowing, for
+                    // diagnostics; RunRequest has already put it there.
+                    ex.Data["Url"] = url.ToString();
                     throw;
                 }
             }
@@ -342,7 +341,8 @@ namespace renmeRia.Connector.Connector
             {
                 ex.Data.Add("Url", url.ToString());
                 var response = (HttpWebResponse) ex.Response;
-                if (verb != "PUT" || response.StatusCode != HttpStatusCode.InternalServerError) throw;
+                if (verb != "PUT" || response?.StatusCode != HttpStatusCode.InternalServerError) throw;
+                response.Dispose();
 
             }
         }

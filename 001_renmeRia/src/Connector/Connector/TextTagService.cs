@@ -134,7 +134,7 @@ namespace renmeRia.Connector.Connector
                     // then b on the record a points to.
                     value = GetTagValue(attrValue as EntityReference, path.Skip(1).ToArray(), defaultValue, ttname);
                 }
-                else if (attrValue is OptionSetValue || attrValue?.GetType().Name == "Two Options")
+                else if (attrValue is OptionSetValue || attrValue is bool)
                 {
                     // The formatted label is keyed by path[0], so with an empty path this throws
                     // and the default is kept.

@@ -291,7 +291,7 @@ namespace renmeRia.Connector.Data
                 esl_name = "Default Signer",
                 esl_signertype = esl_signertype.User.ToOptionSetValue(),
                 esl_userId = user.ToEntityReference(),
-                esl_emailaddress = user.InternalEMailAddress.ToLowerInvariant(),
+                esl_emailaddress = user.InternalEMailAddress?.ToLowerInvariant(),
                 esl_firstname = user.FirstName,
                 esl_lastname = user.LastName,
                 esl_authenticationmethod = esl_authenticationmethod.Email.ToOptionSetValue(),
@@ -302,6 +302,11 @@ namespace renmeRia.Connector.Data
             if (!string.IsNullOrEmpty(user.JobTitle))
             {
                 signer.esl_title = user.JobTitle;
+            }
+
+            if (string.IsNullOrWhiteSpace(signer.esl_emailaddress))
+            {
+                throw new renmeRiaException(@"Template cannot be created. Template creator should have an Email Id.");
             }
 
             return signer;
@@ -510,11 +515,11 @@ namespace renmeRia.Connector.Data
             {
                 ExtractFirstDocument(d, d.esl_document_Annotations.First());
             }
-            else if (Regex.IsMatch(d.esl_filename, @"^note://"))
+            else if (Regex.IsMatch(d.esl_filename ?? string.Empty, @"^note://"))
             {
                 ExtractNote(d);
             }
-            else if (Regex.IsMatch(d.esl_filename, @"^sharepoint://"))
+            else if (Regex.IsMatch(d.esl_filename ?? string.Empty, @"^sharepoint://"))
             {
                 ExtractSpDocument(d);
             }

@@ -95,7 +95,7 @@ namespace renmeRia.Connector.Data {
 			}
 			set {
 				this.OnPropertyChanging("esl_authenticationmethod");
-				this.SetAttributeValue("esl_authenticationmethod", new Microsoft.Xrm.Sdk.OptionSetValue(value.Value));
+				this.SetAttributeValue("esl_authenticationmethod", (value == null) ? null : new Microsoft.Xrm.Sdk.OptionSetValue(value.Value));
 				this.OnPropertyChanged("esl_authenticationmethod");
 			}
 		}
@@ -494,7 +494,7 @@ namespace renmeRia.Connector.Data {
 			}
 			set {
 				this.OnPropertyChanging("esl_signertype");
-				this.SetAttributeValue("esl_signertype", new Microsoft.Xrm.Sdk.OptionSetValue(value.Value));
+				this.SetAttributeValue("esl_signertype", (value == null) ? null : new Microsoft.Xrm.Sdk.OptionSetValue(value.Value));
 				this.OnPropertyChanged("esl_signertype");
 			}
 		}

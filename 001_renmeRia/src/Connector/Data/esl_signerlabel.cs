@@ -403,7 +403,7 @@ namespace renmeRia.Connector.Data
 			set
 			{
 				this.OnPropertyChanging("esl_texttagtype");
-				this.SetAttributeValue("esl_texttagtype", new Microsoft.Xrm.Sdk.OptionSetValue(value.Value));
+				this.SetAttributeValue("esl_texttagtype", (value == null) ? null : new Microsoft.Xrm.Sdk.OptionSetValue(value.Value));
 				this.OnPropertyChanged("esl_texttagtype");
 			}
 		}

@@ -398,7 +398,7 @@ namespace renmeRia.Connector.Data
 			set
 			{
 				this.OnPropertyChanging("esl_type");
-				this.SetAttributeValue("esl_type", new Microsoft.Xrm.Sdk.OptionSetValue(value.Value));
+				this.SetAttributeValue("esl_type", (value == null) ? null : new Microsoft.Xrm.Sdk.OptionSetValue(value.Value));
 				this.OnPropertyChanged("esl_type");
 			}
 		}

@@ -31,7 +31,7 @@ namespace renmeRia.Crm.Plugins
                 context.Container.Resolve<ICommand>(command.esl_request)
                     .Execute(command);
 
-                response = command.esl_response;
+                response = command.esl_response ?? response;
             }
             catch (ResolutionFailedException ex)
             {

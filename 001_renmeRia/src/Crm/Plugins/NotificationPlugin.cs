@@ -37,7 +37,7 @@ namespace renmeRia.Crm.Plugins
         {
             var notification = context.GetTarget().ToEntity<esl_renmerianotification>();
 
-            if (!notification.esl_message.ToLowerInvariant().StartsWith("$replay", StringComparison.InvariantCulture))
+            if (notification.esl_message?.ToLowerInvariant().StartsWith("$replay", StringComparison.InvariantCulture) != true)
                 return;
 
             try
@@ -45,7 +45,7 @@ namespace renmeRia.Crm.Plugins
                 // The full record comes from the "PostImage" post-image, because the update target
                 // carries only the changed fields. The step must register that image.
                 ProcessNotification(context, context.PluginExecutionContext.PostEntityImages["PostImage"].ToEntity<esl_renmerianotification>());
-                UpdateTarget(context.OrganizationService, notification.Id, "Notification processed successfully!", $"Replayed on {DateTime.Now:yyyy-MM-dd hh:mm:ss}");
+                UpdateTarget(context.OrganizationService, notification.Id, "Notification processed successfully!", $"Replayed on {DateTime.Now:yyyy-MM-dd HH:mm:ss}");
             }
             catch (Exception e)
             {
@@ -74,7 +74,7 @@ namespace renmeRia.Crm.Plugins
         /// </summary>
         private void ProcessNotification(ILocalPluginContext context, esl_renmerianotification notification)
         {
-            if (notification["esl_actiontriggerdisabled"] as bool? == true)
+            if (notification.esl_ActionTriggerDisabled == true)
                 return;
 
             var package =

@@ -78,7 +78,7 @@ namespace renmeRia.Crm.Plugins
             var item = service.Retrieve(referenced.LogicalName, referenced.Id, new ColumnSet(true));
             // These writes land in the same save because this runs in pre-operation.
             target["esl_lookupentitytype"] = referenced.LogicalName;
-            target["esl_lookuprecordname"] = item[metadata.PrimaryNameAttribute];
+            target["esl_lookuprecordname"] = item.GetAttributeValue<string>(metadata.PrimaryNameAttribute);
             target["esl_loopkuprecordguid"] = item.Id.ToString();
             target["esl_lookupobjecttype"] = metadata.ObjectTypeCode;
         }
@@ -207,12 +207,13 @@ namespace renmeRia.Crm.Plugins
 
             try
             {
-                // Any failure removing the remote package is swallowed so the local delete still
-                // completes.
+                // Any failure removing the remote package is traced and swallowed so the local
+                // delete still completes.
                 context.Container.Resolve<IPackageService>().Delete(package.esl_webpackageid);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                context.Trace($"{GetType().Name}.ExecutePostDelete()|{e.Message}");
             }
         }
 

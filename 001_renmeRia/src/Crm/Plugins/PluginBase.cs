@@ -27,7 +27,6 @@ namespace renmeRia.Crm.Plugins
   public abstract class PluginBase : IPlugin
   {
     static readonly object syncObject = new object();
-    protected Action<ILocalPluginContext> ExecuteThis;
 
 
     /// <summary>
@@ -60,17 +59,15 @@ namespace renmeRia.Crm.Plugins
     }
 
     /// <summary>
-    /// Gets the LocalPluginContext.
-    /// </summary>
-    private ILocalPluginContext LocalContext { get; set; }
-
-
-    /// <summary>
     /// Main entry point for he business logic that the plug-in is to execute.
     /// </summary>
     /// <param name="provider">The <see cref="IServiceProvider"/> which contains the services.</param>
     public void Execute(IServiceProvider provider)
     {
+      // The context and the handler of this call are locals: CRM may run one cached instance for
+      // several requests at once.
+      ILocalPluginContext LocalContext = null;
+      Action<ILocalPluginContext> ExecuteThis = null;
       // Every failure leaves as InvalidPluginExecutionException, which is the only exception type
       // the platform shows to the user as a message.
       try
@@ -78,7 +75,7 @@ namespace renmeRia.Crm.Plugins
         LocalContext = new LocalPluginContext(provider);
         // When no registered event matches the stage, message and entity, the call is traced as
         // skipped and does nothing.
-        if (!IsExecutable())
+        if (!IsExecutable(LocalContext, out ExecuteThis))
         {
           if (ExecuteThis == null && LocalContext.PluginExecutionContext != null)
           {
@@ -164,7 +161,17 @@ namespace renmeRia.Crm.Plugins
         TracingService = (ITracingService)serviceProvider.GetService(typeof(ITracingService));
         Container.RegisterInstance(TracingService);
 
-        Init();
+        try
+        {
+          Init();
+        }
+        catch
+        {
+          // A context that fails to start is never handed back, so its child container is released
+          // here.
+          Container.Dispose();
+          throw;
+        }
 
         Container.RegisterInstance<ILocalPluginContext>(this);
       }
@@ -320,15 +327,15 @@ namespace renmeRia.Crm.Plugins
     /// <summary>
     /// Check stage, message name and entity name.
     /// </summary>
-    protected bool IsExecutable()
+    protected bool IsExecutable(ILocalPluginContext localContext, out Action<ILocalPluginContext> executeThis)
     {
-      var context = LocalContext.PluginExecutionContext;
+      var context = localContext.PluginExecutionContext;
       // Picks the first registration whose stage and message match. An empty entity name in Item3
       // matches any entity.
-      ExecuteThis =
+      executeThis =
        RegisteredEvents.Where(a => a.Item1 == context.Stage && a.Item2 == context.MessageName && (string.IsNullOrWhiteSpace(a.Item3) || a.Item3 == context.PrimaryEntityName))
            .Select(a => a.Item4).FirstOrDefault();
-      return ExecuteThis != null;
+      return executeThis != null;
     }
 
     /// <summary>
@@ -345,8 +352,17 @@ namespace renmeRia.Crm.Plugins
         var message = matches.Count > 0 ? matches[0].Groups[1].Value : null;
         if (!string.IsNullOrEmpty(message))
         {
-          // The text after "Optional details:" is parsed as JSON.
-          var sve = Newtonsoft.Json.JsonConvert.DeserializeObject<RalnevioException>(message);
+          // The text after "Optional details:" is parsed as JSON; text that is not JSON leaves the
+          // error unchanged.
+          RalnevioException sve;
+          try
+          {
+            sve = Newtonsoft.Json.JsonConvert.DeserializeObject<RalnevioException>(message);
+          }
+          catch (Newtonsoft.Json.JsonException)
+          {
+            return finalErrorMsg;
+          }
 
           // For the generic internal key, a localized message is looked up instead of the
           // service's text.

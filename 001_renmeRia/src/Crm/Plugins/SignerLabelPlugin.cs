@@ -90,7 +90,7 @@ namespace renmeRia.Crm.Plugins
             {
                 // A flag that is absent or false is skipped; the bool? cast only yields true for a
                 // flag that is set.
-                foreach (var field in Fields.Where(f => ((bool?)postImage[f.Key]) == true))
+                foreach (var field in Fields.Where(f => postImage.GetAttributeValue<bool?>(f.Key) == true))
                 {
                     this.AddTextTag(context, postImage, field.Value);
                 }

@@ -195,9 +195,10 @@ namespace renmeRia.Crm.Plugins
             };
 
             // The summary is rebuilt only when this update reaches a final status, read from the
-            // post-image rather than the target.
+            // post-image rather than the target, for a signer of a package.
             if (target.Contains("esl_signingstatus") &&
-                statuses.Contains(postImage.esl_signingstatus.Value)
+                statuses.Contains(postImage.esl_signingstatus.Value) &&
+                postImage.esl_packageId != null
             )
             {
                 var packageId = postImage.esl_packageId.Id;

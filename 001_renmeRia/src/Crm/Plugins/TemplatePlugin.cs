@@ -84,15 +84,17 @@ namespace renmeRia.Crm.Plugins
             // Templates never sent to the remote service have no web template id and nothing to
             // delete there.
             if (string.IsNullOrWhiteSpace(target.esl_webtemplateid)) return;
-            // Any failure of the remote delete is swallowed so the local delete still completes.
+            // Any failure of the remote delete is traced and swallowed so the local delete still
+            // completes.
             try
             {
                 var packageSrv = context.Container.Resolve<IPackageService>();
                 packageSrv.Delete(target.esl_webtemplateid);
             }
-            catch (Exception)
+            catch (Exception e)
             {
                 //if the package does not exist upstream, yet
+                context.Trace($"{GetType().Name}.ExecutePostDelete()|{e.Message}");
             }
         }
         /// <summary>

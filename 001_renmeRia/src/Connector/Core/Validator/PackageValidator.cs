@@ -58,7 +58,7 @@ namespace renmeRia.Connector.Core.Validator
                     !packageReference.Any(m =>
                         m.esl_enabled.GetValueOrDefault() &&
                         package.esl_lookupentitytype.ToLowerInvariant() ==
-                        m.esl_relatedobjecttype.ToLowerInvariant()))
+                        m.esl_relatedobjecttype?.ToLowerInvariant()))
                 {
                     _context.Trace($"{GetType().Name}.{MethodBase.GetCurrentMethod().Name}|Info|" + "Dynamic Package Creation|" +
                                        string.Format(Resources.MappedRelatedEntityDifferent, package.esl_name));
