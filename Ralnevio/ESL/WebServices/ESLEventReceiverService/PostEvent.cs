@@ -68,8 +68,8 @@ namespace Ralnevio.ESL.WebServices.ESLEventReceiverService
         {
             try
             {
-                using CrmServiceClient crmConn = new CrmServiceClient(System.Configuration.ConfigurationManager.ConnectionStrings["CrmLocal"].ConnectionString);
-                IOrganizationService crmService = (IOrganizationService)crmConn.OrganizationServiceProxy;
+                using CrmServiceClient crmConn = new CrmServiceClient(ConfigurationManager.ConnectionStrings["CrmLocal"].ConnectionString);
+                IOrganizationService crmService = crmConn.OrganizationServiceProxy;
 
                 LogInfo("Created connection successfully");
 
