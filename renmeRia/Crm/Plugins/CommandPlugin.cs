@@ -11,7 +11,7 @@ namespace renmeRia.Crm.Plugins
     {
         public CommandPlugin()
         {
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Create", esl_plugincommand.EntityLogicalName, ExecutePostCreate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Create", esl_plugincommand.EntityLogicalName, ExecutePostCreate));
         }
 
         /// <summary>

@@ -20,8 +20,8 @@ namespace renmeRia.Crm.Plugins
         {
             // Stage 20 is pre-operation, inside the transaction, so a thrown error cancels the
             // state change. Stage 40 runs after the state has changed.
-            this.RegisteredEvents.Add(new System.Tuple<int, string, string, System.Action<ILocalPluginContext>>(20, "SetStateDynamicEntity", "esl_convention", ExecutePreValidation));
-            this.RegisteredEvents.Add(new System.Tuple<int, string, string, System.Action<ILocalPluginContext>>(40, "SetStateDynamicEntity", "esl_convention", ExecutePostStateUpdate));
+            this.RegisteredEvents.Add(new System.Tuple<int, string, string, System.Action<ILocalPluginContext>>(Constants.PRE_OPERATION, "SetStateDynamicEntity", "esl_convention", ExecutePreValidation));
+            this.RegisteredEvents.Add(new System.Tuple<int, string, string, System.Action<ILocalPluginContext>>(Constants.POST_OPERATION, "SetStateDynamicEntity", "esl_convention", ExecutePostStateUpdate));
         }
 
         private void ExecutePreValidation(ILocalPluginContext context)

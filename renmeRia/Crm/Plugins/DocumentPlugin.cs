@@ -18,8 +18,8 @@ namespace renmeRia.Crm.Plugins
         {
             // The pre-delete stage 10 is a validation step that runs outside the transaction. The
             // post-delete stage 40 runs after the record is gone, so it relies on the pre-image.
-            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Delete", "esl_document", ExecutePostDeleteOperation));
-            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(10, "Delete", "esl_document", ExecutePreDeleteOperation));
+            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Delete", "esl_document", ExecutePostDeleteOperation));
+            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Delete", "esl_document", ExecutePreDeleteOperation));
         }
 
         private void ExecutePreDeleteOperation(ILocalPluginContext context)

@@ -16,7 +16,7 @@ namespace renmeRia.Crm.Plugins
 
             // Runs only post-operation on Update; any other message or stage returns before a
             // service is created.
-            if (context.Stage != 40
+            if (context.Stage != Constants.POST_OPERATION
                 || context.MessageName != "Update")
             {
                 return;

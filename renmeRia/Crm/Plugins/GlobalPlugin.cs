@@ -19,8 +19,8 @@ namespace renmeRia.Crm.Plugins
     {
         public GlobalPlugin()
         {
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "esl_cloneentity", string.Empty, CloneEntity));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "esl_FetchSharePointDocuments", string.Empty, FetchSharePointDocuments));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "esl_cloneentity", string.Empty, CloneEntity));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "esl_FetchSharePointDocuments", string.Empty, FetchSharePointDocuments));
         }
 
         /// <summary>

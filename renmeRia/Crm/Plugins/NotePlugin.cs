@@ -3,6 +3,7 @@ using System.Linq;
 using System.IO;
 using renmeRia.Connector;
 using renmeRia.Connector.Contract;
+using renmeRia.Connector.Data;
 using renmeRia.Connector.Extensions;
 
 namespace renmeRia.Crm.Plugins
@@ -15,8 +16,8 @@ namespace renmeRia.Crm.Plugins
     {
         public NotePlugin()
         {
-            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(10, "Create", "annotation", new Action<ILocalPluginContext>(this.ExecutePreValidation)));
-            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(10, "Update", "annotation", new Action<ILocalPluginContext>(this.ExecutePreValidation)));
+            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Create", "annotation", new Action<ILocalPluginContext>(this.ExecutePreValidation)));
+            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Update", "annotation", new Action<ILocalPluginContext>(this.ExecutePreValidation)));
         }
 
         private void ExecutePreValidation(ILocalPluginContext context)

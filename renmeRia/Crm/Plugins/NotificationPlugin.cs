@@ -24,8 +24,8 @@ namespace renmeRia.Crm.Plugins
     {
         public NotificationPlugin()
         {
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Create", "esl_renmerianotification", ExecutePostCreate));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Update", "esl_renmerianotification", ExecutePostUpdate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Create", "esl_renmerianotification", ExecutePostCreate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Update", "esl_renmerianotification", ExecutePostUpdate));
         }
         
         /// <summary>

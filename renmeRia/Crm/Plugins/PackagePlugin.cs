@@ -22,15 +22,15 @@ namespace renmeRia.Crm.Plugins
     {
         public PackagePlugin()
         {
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(20, "Create", "esl_package", ExecutePreCreate));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Create", "esl_package", ExecutePostCreate));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(20, "Update", "esl_package", ExecutePreUpdate));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Update", "esl_package", ExecutePostUpdate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_OPERATION, "Create", "esl_package", ExecutePreCreate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Create", "esl_package", ExecutePostCreate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_OPERATION, "Update", "esl_package", ExecutePreUpdate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Update", "esl_package", ExecutePostUpdate));
             // Activation cascades from the package to its signers and documents on every state
             // change.
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "SetStateDynamicEntity", "esl_package", ExecutePostStateUpdate));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(10, "Delete", "esl_package", ExecutePreDelete));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Delete", "esl_package", ExecutePostDelete));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "SetStateDynamicEntity", "esl_package", ExecutePostStateUpdate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Delete", "esl_package", ExecutePreDelete));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Delete", "esl_package", ExecutePostDelete));
         }
 
         private void ExecutePostStateUpdate(ILocalPluginContext context)

@@ -20,15 +20,15 @@ namespace renmeRia.Crm.Plugins
     {
         public SignerPlugin()
         {
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(20, "Create", "esl_signer",
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_OPERATION, "Create", "esl_signer",
                 new Action<ILocalPluginContext>(ExecutePreCreate)));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(20, "Update", "esl_signer",
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_OPERATION, "Update", "esl_signer",
                 new Action<ILocalPluginContext>(ExecutePreUpdate)));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Update", "esl_signer",
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Update", "esl_signer",
                 new Action<ILocalPluginContext>(ExecutePostOperation)));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(10, "Delete", "esl_signer",
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Delete", "esl_signer",
                 new Action<ILocalPluginContext>(ExecutePreDeleteOperation)));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Delete", "esl_signer",
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Delete", "esl_signer",
                 new Action<ILocalPluginContext>(ExecutePostDeleteOperation)));
         }
 

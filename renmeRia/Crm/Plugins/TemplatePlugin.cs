@@ -17,10 +17,10 @@ namespace renmeRia.Crm.Plugins
     {
         public TemplatePlugin()
         {
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Create", "esl_template", ExecutePostCreate));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "SetStateDynamicEntity", "esl_template", ExecutePostStateUpdate));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(10, "Delete", "esl_template", ExecutePreDelete));
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(40, "Delete", "esl_template", ExecutePostDelete));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Create", "esl_template", ExecutePostCreate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "SetStateDynamicEntity", "esl_template", ExecutePostStateUpdate));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Delete", "esl_template", ExecutePreDelete));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Delete", "esl_template", ExecutePostDelete));
         }
         //Activate/Deactivate the template's signers and documents accordingly
         protected internal void ExecutePostStateUpdate(ILocalPluginContext context)
