@@ -113,7 +113,7 @@ namespace renmeRia.Crm.Plugins
                 var textTag = new esl_texttag()
                 {
                     esl_name = string.Format("Signer {0}_{1}", i + 1, pair.Value),
-                    esl_type = esl_authenticationmethod.Email.ToOptionSetValue(),
+                    esl_type = esl_texttagtype.PDFFormField.ToOptionSetValue(),
                     esl_outputtype = new OptionSetValue(pair.Key),
                     esl_signerlabelId = signerLabel.ToEntityReference()
                 };

@@ -42,7 +42,7 @@ namespace renmeRia.Crm.Plugins
 
       var document = executionContext.PreEntityImages[key].ToEntity<renmeRia.Connector.Data.esl_templatedocument>();
       // Deleting inactive documents is refused.
-      if (document.statecode.ToInt() == renmeRia.Connector.Data.esl_templateState.Inactive.ToInt())
+      if (document.statecode.ToInt() == renmeRia.Connector.Data.esl_templatedocumentState.Inactive.ToInt())
         throw new renmeRiaException("Document delete aborted because status does not allow it.");
 
     }

@@ -51,10 +51,10 @@ namespace renmeRia.Connector.Core.Validator
                 // Loads the mappings on demand, since they are read only in this branch.
                 _context.DataContext.LoadProperty(package, "esl_package_fieldreference");
                 var packageReference = package.esl_package_fieldreference;
-                // Warns when some enabled mapping has type 100000001 but no enabled mapping
+                // Warns when some enabled mapping has type RelatedEntity but no enabled mapping
                 // targets the package's lookup entity type. The comparison ignores case.
                 if (packageReference.Any(m =>
-                        m.esl_enabled.GetValueOrDefault() && m.esl_mappingtype?.Value == 100000001) &&
+                        m.esl_enabled.GetValueOrDefault() && m.esl_mappingtype?.Value == (int)esl_fieldreference_esl_mappingtype.RelatedEntity) &&
                     !packageReference.Any(m =>
                         m.esl_enabled.GetValueOrDefault() &&
                         package.esl_lookupentitytype.ToLowerInvariant() ==
