@@ -325,9 +325,9 @@ namespace renmeRia.Connector
                 case renmeRia.Connector.Data.esl_authenticationmethod.QA:
                     if (s.esl_question1 != null && s.esl_answer1 != null)
                     {
-                        var builder2 = Ralnevio.ESL.SDK.Builder.ChallengeBuilder.FirstQuestion(s.esl_question1 ?? "<NotSet>").Answer(s.esl_answer1 ?? "<NotSet>");
-                        builder2 = builder2.SecondQuestion(s.esl_question2 ?? "<NotSet>").Answer(s.esl_answer2 ?? "<NotSet>");
-                        builder.ChallengedWithQuestions(builder2);
+                        var challengeBuilder = Ralnevio.ESL.SDK.Builder.ChallengeBuilder.FirstQuestion(s.esl_question1 ?? "<NotSet>").Answer(s.esl_answer1 ?? "<NotSet>");
+                        challengeBuilder = challengeBuilder.SecondQuestion(s.esl_question2 ?? "<NotSet>").Answer(s.esl_answer2 ?? "<NotSet>");
+                        builder.ChallengedWithQuestions(challengeBuilder);
                     }
                     break;
                 case renmeRia.Connector.Data.esl_authenticationmethod.SMS:
@@ -386,9 +386,9 @@ namespace renmeRia.Connector
                 case (int)renmeRia.Connector.Data.esl_authenticationmethod.QA:
                     if (s.esl_question1 != null && s.esl_answer1 != null)
                     {
-                        var builder2 = Ralnevio.ESL.SDK.Builder.ChallengeBuilder.FirstQuestion(s.esl_question1).Answer(s.esl_answer1);
-                        builder2 = builder2.SecondQuestion(s.esl_question2).Answer(s.esl_answer2);
-                        builder = builder.ChallengedWithQuestions(builder2);
+                        var challengeBuilder = Ralnevio.ESL.SDK.Builder.ChallengeBuilder.FirstQuestion(s.esl_question1).Answer(s.esl_answer1);
+                        challengeBuilder = challengeBuilder.SecondQuestion(s.esl_question2).Answer(s.esl_answer2);
+                        builder = builder.ChallengedWithQuestions(challengeBuilder);
                     }
                     break;
                 case (int)renmeRia.Connector.Data.esl_authenticationmethod.SMS:

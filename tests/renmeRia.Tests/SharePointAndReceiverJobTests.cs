@@ -103,9 +103,9 @@ namespace renmeRia.Tests
         [Theory]
         [InlineData("http://sp/sites/x/{Completed}", "http://sp/sites/x/", "Completed")]
         [InlineData("http://sp/sites/x", "http://sp/sites/x/", "Documents")]
-        public void SplitUrl0TakesTheLibraryFromTheBracedLastSegment(string url, string site, string library)
+        public void SplitSharePointUrlTakesTheLibraryFromTheBracedLastSegment(string url, string site, string library)
         {
-            var parts = esl_account.SplitUrl0(url);
+            var parts = esl_account.SplitSharePointUrl(url);
             Assert.Equal(site + " " + library, parts.SitePath + " " + parts.DocPath);
         }
     }

@@ -710,9 +710,9 @@ namespace renmeRia.Connector.Data
 
         public Contract.UrlParts SplitUrl(string url)
         {
-            return SplitUrl0(url);
+            return SplitSharePointUrl(url);
         }
-        public static Contract.UrlParts SplitUrl0(string url)
+        public static Contract.UrlParts SplitSharePointUrl(string url)
         {
             Contract.UrlParts parts = new Contract.UrlParts();
             var r = new System.Text.RegularExpressions.Regex(@"(.+)/{(\w+)}");

@@ -81,7 +81,7 @@ namespace renmeRia.Crm.Plugins
         {
 
 
-            var targetState1 = activate ? esl_signerlabelState.Active : esl_signerlabelState.Inactive;
+            var signerLabelState = activate ? esl_signerlabelState.Active : esl_signerlabelState.Inactive;
 
             // ContinueOnError is false, so the first failed SetState stops the rest of the batch.
             var multirequest = new ExecuteMultipleRequest
@@ -98,51 +98,51 @@ namespace renmeRia.Crm.Plugins
             var defaultOption = new OptionSetValue((int) -1);
             // Records already in the target state are skipped, so a repeat run sends no redundant
             // requests. A missing statecode counts as the enum default.
-            parent.esl_convention_signerlabel?.Where(s => s.statecode.GetValueOrDefault() != targetState1).ToList().ForEach(
+            parent.esl_convention_signerlabel?.Where(s => s.statecode.GetValueOrDefault() != signerLabelState).ToList().ForEach(
                 s =>
                         multirequest.Requests.Add(
                             new SetStateRequest() {
                                 EntityMoniker = s.ToEntityReference(),
-                                State = targetState1.ToOptionSetValue(),
+                                State = signerLabelState.ToOptionSetValue(),
                                 Status = defaultOption
                             })
                  );
 
-            var targetState1a = activate ? esl_texttagState.Active : esl_texttagState.Inactive;
+            var textTagState = activate ? esl_texttagState.Active : esl_texttagState.Inactive;
 
             parent.esl_convention_signerlabel?.Where(l => l.esl_label_texttag != null)
-                .SelectMany(l => l.esl_label_texttag)?.Where(t => t.statecode.GetValueOrDefault() != targetState1a).ToList().ForEach(
+                .SelectMany(l => l.esl_label_texttag)?.Where(t => t.statecode.GetValueOrDefault() != textTagState).ToList().ForEach(
                     t =>
                         multirequest.Requests.Add(
                             new SetStateRequest() {
                                 EntityMoniker = t.ToEntityReference(),
-                                State = targetState1a.ToOptionSetValue(),
+                                State = textTagState.ToOptionSetValue(),
                                 Status = defaultOption
                             })
                 );
 
 
-            var targetState2 = activate ? esl_fieldmappingState.Active : esl_fieldmappingState.Inactive;
+            var fieldMappingState = activate ? esl_fieldmappingState.Active : esl_fieldmappingState.Inactive;
 
-            parent.esl_convention_fieldmapping?.Where(d => d.statecode.GetValueOrDefault() != targetState2).ToList().ForEach(
+            parent.esl_convention_fieldmapping?.Where(d => d.statecode.GetValueOrDefault() != fieldMappingState).ToList().ForEach(
                 f =>
                         multirequest.Requests.Add(
                             new SetStateRequest() {
                                 EntityMoniker = f.ToEntityReference(),
-                                State = targetState2.ToOptionSetValue(),
+                                State = fieldMappingState.ToOptionSetValue(),
                                 Status = defaultOption
                             })
                 );
 
-            var targetState2a = activate ? esl_fieldreferenceState.Active : esl_fieldreferenceState.Inactive;
+            var fieldReferenceState = activate ? esl_fieldreferenceState.Active : esl_fieldreferenceState.Inactive;
 
             parent.esl_convention_fieldmapping?.Where(f => f.esl_fieldmapping_fieldreference != null)
-                .SelectMany(f => f.esl_fieldmapping_fieldreference)?.Where(t => t.statecode.GetValueOrDefault() != targetState2a).ToList().ForEach(
+                .SelectMany(f => f.esl_fieldmapping_fieldreference)?.Where(t => t.statecode.GetValueOrDefault() != fieldReferenceState).ToList().ForEach(
                     t =>
                         multirequest.Requests.Add(
                             new SetStateRequest() {
                                 EntityMoniker = t.ToEntityReference(),
-                                State = targetState2a.ToOptionSetValue(),
+                                State = fieldReferenceState.ToOptionSetValue(),
                                 Status = defaultOption
                             })
                 );

@@ -101,18 +101,18 @@ namespace renmeRia.Crm.Plugins
         /// Only children whose state differs from the target state are changed, which avoids
         /// redundant SetState calls. A missing child state is read as the enum default.
         /// </summary>
-        protected internal void UpdateChildrenRecords(IOrganizationService service, esl_template package, bool activate)
+        protected internal void UpdateChildrenRecords(IOrganizationService service, esl_template template, bool activate)
         {
-            esl_templatesignerState states = activate ? esl_templatesignerState.Active : esl_templatesignerState.Inactive;
+            esl_templatesignerState signerState = activate ? esl_templatesignerState.Active : esl_templatesignerState.Inactive;
 
             // Activate or Inactivate all signers that does not match the final state
-            package.Signers.Where(s => s.statecode.GetValueOrDefault() != states).ToList()
-                .ForEach(s => UpdateRecordState(service, s.ToEntityReference(), states.ToOptionSetValue(), new OptionSetValue(-1)));
+            template.Signers.Where(s => s.statecode.GetValueOrDefault() != signerState).ToList()
+                .ForEach(s => UpdateRecordState(service, s.ToEntityReference(), signerState.ToOptionSetValue(), new OptionSetValue(-1)));
 
-            esl_templatedocumentState states2 = activate ? esl_templatedocumentState.Active : esl_templatedocumentState.Inactive;
+            esl_templatedocumentState documentState = activate ? esl_templatedocumentState.Active : esl_templatedocumentState.Inactive;
             // Activate or Inactivate all documents that does not match the final state
-            package.Documents.Where(d => d.statecode.GetValueOrDefault() != states2).ToList()
-                .ForEach(d => UpdateRecordState(service, d.ToEntityReference(), states2.ToOptionSetValue(), new OptionSetValue(-1)));
+            template.Documents.Where(d => d.statecode.GetValueOrDefault() != documentState).ToList()
+                .ForEach(d => UpdateRecordState(service, d.ToEntityReference(), documentState.ToOptionSetValue(), new OptionSetValue(-1)));
         }
     }
 }

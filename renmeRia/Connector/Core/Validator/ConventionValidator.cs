@@ -11,14 +11,14 @@ namespace renmeRia.Connector.Core.Validator
     /// </summary>
     public class ConventionValidator : IValidator<esl_convention>
     {
-        private readonly IValidator<esl_signerlabel> _child0Validator;
-        private readonly IValidator<esl_fieldreference> _child1Validator;
+        private readonly IValidator<esl_signerlabel> _signerLabelValidator;
+        private readonly IValidator<esl_fieldreference> _fieldReferenceValidator;
 
-        public ConventionValidator(IValidator<esl_signerlabel> child0Validator,
-            IValidator<esl_fieldreference> child1Validator)
+        public ConventionValidator(IValidator<esl_signerlabel> signerLabelValidator,
+            IValidator<esl_fieldreference> fieldReferenceValidator)
         {
-            _child0Validator = child0Validator;
-            _child1Validator = child1Validator;
+            _signerLabelValidator = signerLabelValidator;
+            _fieldReferenceValidator = fieldReferenceValidator;
         }
 
         public void Validate(esl_convention convention, IDictionary<string, string> results)
@@ -27,11 +27,11 @@ namespace renmeRia.Connector.Core.Validator
             if (!labels.Any()) results.AppendMessage("ERR167");
             foreach (var label in labels)
             {
-                _child0Validator.Validate(label, results);
+                _signerLabelValidator.Validate(label, results);
             }
             // Passing null is enough because the field reference validator only looks at its
             // injected sibling list.
-            _child1Validator.Validate(null, results);
+            _fieldReferenceValidator.Validate(null, results);
         }
     }
 }
