@@ -28,14 +28,14 @@ namespace renmeRia.Connector.Commands
 
 		public override void Execute(Entity targetEntity)
 		{
-			var packageName = "<Not Set>";
+			var packageIdText = "<Not Set>";
 			try
 			{
 				// A missing parameter becomes an empty string, which fails GUID parsing and raises
 				// renmeRiaException rather than InvalidOperationException.
 				var id = GetParameters(targetEntity.GetAttributeValue<object>("esl_parameter1") as string ?? string.Empty);
 
-				packageName = id.ToString();
+				packageIdText = id.ToString();
 
 				var package = Context.DataContext.LoadPackage(id, true);
 				var status = package.statuscode.ToEnum<esl_package_statuscode>();
@@ -68,7 +68,7 @@ namespace renmeRia.Connector.Commands
 			{
 				// Only InvalidOperationException is wrapped with the package id and target status;
 				// other exceptions propagate unchanged.
-				throw new renmeRiaException(string.Format(Resources.exception_CAN_NOT_BE, packageName, this.StatusToSet, e.Message), e);
+				throw new renmeRiaException(string.Format(Resources.exception_CAN_NOT_BE, packageIdText, this.StatusToSet, e.Message), e);
 			}
 		}
 

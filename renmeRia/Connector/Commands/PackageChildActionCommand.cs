@@ -96,8 +96,8 @@ namespace renmeRia.Connector.Commands
 
 		public static readonly Action<PackageChildActionCommand> ExecuteReorder = cmd =>
 		{
-			var characters = cmd.LoadChildren(cmd.Context, cmd.PackageId);
-			ExecuteReorderChildren(cmd, characters);
+			var children = cmd.LoadChildren(cmd.Context, cmd.PackageId);
+			ExecuteReorderChildren(cmd, children);
 		};
 
 		/// <summary>
@@ -180,42 +180,42 @@ namespace renmeRia.Connector.Commands
 			ExecuteReorderChildren(cmd, cmd.ChildrenList);
 		};
 
-		public static readonly Func<ILocalPluginContext, Guid, IEnumerable<Entity>> LoadTemplateDocuments = (context1, packageId) =>
+		public static readonly Func<ILocalPluginContext, Guid, IEnumerable<Entity>> LoadTemplateDocuments = (context, templateId) =>
 		{
 
-			var temp = context1.DataContext.esl_templateSet.First(p => p.Id == packageId);
+			var template = context.DataContext.esl_templateSet.First(p => p.Id == templateId);
 
-			context1.DataContext.LoadProperty(temp, "esl_template_document");
+			context.DataContext.LoadProperty(template, "esl_template_document");
 
-			return temp.Documents.Cast<Entity>();
+			return template.Documents.Cast<Entity>();
 		};
 
-		public static readonly Func<ILocalPluginContext, Guid, IEnumerable<Entity>> LoadPackageDocuments = (context1, packageId) =>
+		public static readonly Func<ILocalPluginContext, Guid, IEnumerable<Entity>> LoadPackageDocuments = (context, packageId) =>
 		{
 
-			var temp = context1.DataContext.esl_packageSet.First(p => p.Id == packageId);
+			var package = context.DataContext.esl_packageSet.First(p => p.Id == packageId);
 
-			context1.DataContext.LoadProperty(temp, "esl_package_document");
+			context.DataContext.LoadProperty(package, "esl_package_document");
 
-			return temp.Documents.Cast<Entity>();
+			return package.Documents.Cast<Entity>();
 		};
 
 		
-		public static readonly Func<ILocalPluginContext, Guid, IEnumerable<Entity>> LoadTemplateSigners = (context1, packageId) =>
+		public static readonly Func<ILocalPluginContext, Guid, IEnumerable<Entity>> LoadTemplateSigners = (context, templateId) =>
 		{
 
-			var temp = context1.DataContext.esl_templateSet.First(p => p.Id == packageId);
+			var template = context.DataContext.esl_templateSet.First(p => p.Id == templateId);
 
-			context1.DataContext.LoadProperty(temp, "esl_template_signer");
+			context.DataContext.LoadProperty(template, "esl_template_signer");
 
-			return temp.Signers.Cast<Entity>();
+			return template.Signers.Cast<Entity>();
 		};
 
-		public static readonly Func<ILocalPluginContext, Guid, IEnumerable<Entity>> LoadPackageSigners = (context1, packageId) =>
+		public static readonly Func<ILocalPluginContext, Guid, IEnumerable<Entity>> LoadPackageSigners = (context, packageId) =>
 		{
-		    Package temp = context1.DataContext.esl_packageSet.First(p => p.Id == packageId);
-			context1.DataContext.LoadSigners(temp, false);
-			return temp.Signers.Cast<Entity>();
+		    Package package = context.DataContext.esl_packageSet.First(p => p.Id == packageId);
+			context.DataContext.LoadSigners(package, false);
+			return package.Signers.Cast<Entity>();
 		};
 
 		#endregion

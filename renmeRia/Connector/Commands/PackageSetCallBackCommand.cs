@@ -23,12 +23,12 @@ namespace renmeRia.Connector.Commands
 		{
 			var configUrl = string.Empty;
 			// esl_parameter3 is optional; without it the callback URL stays empty.
-			if (((DataCollection<string, object>) targetEntity.Attributes).Contains("esl_parameter3"))
+			if (targetEntity.Attributes.Contains("esl_parameter3"))
 			{
 				configUrl = targetEntity.GetAttributeValue<string>("esl_parameter3");
 			}
 
-			var clientId = (string) targetEntity["esl_parameter1"];
+			var serviceUrl = (string) targetEntity["esl_parameter1"];
 
 			var result = "[Not Set]";
 			try
@@ -38,7 +38,7 @@ namespace renmeRia.Connector.Commands
 				// otherwise the callback API is registered with the URL and organization name.
 				if (string.IsNullOrEmpty(Context.Settings.esl_clientid))
 				{
-					connector.RegisterEslNotifications(clientId);
+					connector.RegisterEslNotifications(serviceUrl);
 					result = "renmeRia Notification Service : callback URL has been set (Clientid empty)";
 				}
 				else

@@ -27,34 +27,34 @@ namespace renmeRia.Connector.Commands
 
         public override void Execute(Entity targetEntity)
         {
-            var correlationXml = "<Not Set>";
+            var packageIdText = "<Not Set>";
 
             try
             {
                 // A missing or non-string parameter falls back to the empty Guid, so parsing
                 // succeeds and the retrieve by that id is what fails.
-                correlationXml = targetEntity.GetAttributeValue<object>(esl_plugincommand.Fields.esl_parameter1) as string ?? Guid.Empty.ToString();
-                var validatingEntityGuid = new Guid(correlationXml);
-                var package = Context.OrganizationService.Retrieve(esl_package.EntityLogicalName, validatingEntityGuid, new ColumnSet(new[] { esl_package.Fields.esl_webpackageid })).ToEntity<esl_package>();
+                packageIdText = targetEntity.GetAttributeValue<object>(esl_plugincommand.Fields.esl_parameter1) as string ?? Guid.Empty.ToString();
+                var packageId = new Guid(packageIdText);
+                var package = Context.OrganizationService.Retrieve(esl_package.EntityLogicalName, packageId, new ColumnSet(new[] { esl_package.Fields.esl_webpackageid })).ToEntity<esl_package>();
                 // The web package id is set only once the package has been sent, so an empty id
                 // means there is nothing to sign yet.
                 if (string.IsNullOrEmpty(package.esl_webpackageid))
                 {
                     throw new renmeRiaException("Please send package before start signing.");
                 }
-                targetEntity[esl_plugincommand.Fields.esl_response] = SynchWithEsl(package);
+                targetEntity[esl_plugincommand.Fields.esl_response] = GetSignerUrl(package);
             }
             catch (FormatException)
             {
-                throw new renmeRiaException("Template can not be De-Activated" + correlationXml + "(Bad Guid)");
+                throw new renmeRiaException("Template can not be De-Activated" + packageIdText + "(Bad Guid)");
             }
             catch (InvalidOperationException)
             {
-                throw new renmeRiaException("Template can not be De-Activated" + correlationXml);
+                throw new renmeRiaException("Template can not be De-Activated" + packageIdText);
             }
         }
 
-        private string SynchWithEsl(esl_package package)
+        private string GetSignerUrl(esl_package package)
         {
             if (string.IsNullOrWhiteSpace(package.esl_webpackageid))
             {

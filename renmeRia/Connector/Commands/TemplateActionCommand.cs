@@ -33,23 +33,23 @@ namespace renmeRia.Connector.Commands
 
         public override void Execute(Entity targetEntity)
         {
-            var correlationId = "<Not Set>";
+            var templateIdText = "<Not Set>";
             try
             {
-                var correlationXml = targetEntity.GetAttributeValue<object>(esl_plugincommand.Fields.esl_parameter1) as string ?? string.Empty;
-                var validatingEntityGuid = GetParameters(correlationXml);
-                correlationId = validatingEntityGuid.ToString();
+                var parameter = targetEntity.GetAttributeValue<object>(esl_plugincommand.Fields.esl_parameter1) as string ?? string.Empty;
+                var templateId = GetParameters(parameter);
+                templateIdText = templateId.ToString();
 
-                var validatingEntity = Context.DataContext.LoadTemplate(validatingEntityGuid, true);
-                var correlationXmlStatus = validatingEntity.statuscode.ToEnum<esl_template_statuscode>();
+                var template = Context.DataContext.LoadTemplate(templateId, true);
+                var status = template.statuscode.ToEnum<esl_template_statuscode>();
                 // The status check runs only when ErrorWrongStatus is set. With no message
                 // factory, any status is accepted.
-                if ((!ValidStatus.Contains(correlationXmlStatus)) && (ErrorWrongStatus !=null))
+                if ((!ValidStatus.Contains(status)) && (ErrorWrongStatus !=null))
                 {
-                    throw new renmeRiaException(ErrorWrongStatus(correlationXmlStatus.ToString()));
+                    throw new renmeRiaException(ErrorWrongStatus(status.ToString()));
                 }
 
-                SynchWithEsl(this, GetConnector(), validatingEntity);
+                SynchWithEsl(this, GetConnector(), template);
 
                 // A StatusToSet of zero or below means the action leaves the template status
                 // unchanged.
@@ -61,33 +61,33 @@ namespace renmeRia.Connector.Commands
                                   StatusToSet == esl_template_statuscode.Draft.ToInt())
                         ? esl_templateState.Active : esl_templateState.Inactive;
                     var setStateRequest = new SetStateRequest {
-                        EntityMoniker = validatingEntity.ToEntityReference(),
+                        EntityMoniker = template.ToEntityReference(),
                         State = state.ToOptionSetValue(),
                         Status = StatusToSet.ToOptionSetValue()
                     };
                     Context.OrganizationService.Execute(setStateRequest);
                 }
-                targetEntity[esl_plugincommand.Fields.esl_response] = GetResponse(validatingEntity);
+                targetEntity[esl_plugincommand.Fields.esl_response] = GetResponse(template);
             }
             catch (FormatException)
             {
-                // The bad-Guid message carries the correlation id, which is still "<Not Set>" when
+                // The bad-Guid message carries the template id, which is still "<Not Set>" when
                 // parsing the parameter failed.
-                throw new renmeRiaException(string.Format(Resources.exception_CAN_NOT_BE, correlationId, StatusToSet, " (Bad Guid)"));
+                throw new renmeRiaException(string.Format(Resources.exception_CAN_NOT_BE, templateIdText, StatusToSet, " (Bad Guid)"));
             }
             catch (InvalidOperationException ex)
             {
-                throw new renmeRiaException(string.Format(Resources.exception_CAN_NOT_BE, correlationId, StatusToSet, ex.Message));
+                throw new renmeRiaException(string.Format(Resources.exception_CAN_NOT_BE, templateIdText, StatusToSet, ex.Message));
             }
         }
 
         #region supporting methods
 
-        protected string GetResponse(esl_template package)
+        protected string GetResponse(esl_template template)
         {
             // An explicit Response wins over the default. Otherwise the designer URL format takes
             // {0} as the session token and {1} as the web template id.
-            return string.IsNullOrWhiteSpace(Response) ? string.Format(Context.Settings.esl_designerurl, package.SenderSessionToken, package.esl_webtemplateid) : Response;
+            return string.IsNullOrWhiteSpace(Response) ? string.Format(Context.Settings.esl_designerurl, template.SenderSessionToken, template.esl_webtemplateid) : Response;
         }
 
         #endregion
