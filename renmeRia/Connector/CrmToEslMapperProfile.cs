@@ -159,7 +159,7 @@ namespace renmeRia.Connector
             #region Documents
 
             // File names are lower-cased before the suffix check, so "Contract.PDF" maps to PDF.
-            this.CreateMap<string, Ralnevio.ESL.SDK.DocumentType>().ConvertUsing(s => GetExtension(s.ToLowerInvariant()));
+            this.CreateMap<string, Ralnevio.ESL.SDK.DocumentType>().ConvertUsing(s => GetDocumentType(s.ToLowerInvariant()));
             // ConvertUsing hands the whole conversion to CreateDocument, so no member maps apply
             // to this pair.
             this.CreateMap<Data.esl_document, Ralnevio.ESL.SDK.Document>().ConvertUsing(s => CreateDocument(s));
@@ -422,7 +422,7 @@ namespace renmeRia.Connector
         /// <summary>
         /// Expects a lower-case name. Any unknown or missing extension falls back to WORD.
         /// </summary>
-        private Ralnevio.ESL.SDK.DocumentType GetExtension(string s)
+        private Ralnevio.ESL.SDK.DocumentType GetDocumentType(string s)
         {
             if (s.EndsWith(".pdf"))
                 return Ralnevio.ESL.SDK.DocumentType.PDF;
@@ -448,7 +448,7 @@ namespace renmeRia.Connector
         {
             var builder = Ralnevio.ESL.SDK.Builder.DocumentBuilder.NewDocumentNamed(System.IO.Path.GetFileNameWithoutExtension(s.esl_name))
                 .AtIndex(s.esl_documentorder.GetValueOrDefault())
-                .FromStream(new MemoryStream(s.DocumentBytes), GetExtension(s.esl_name.ToLowerInvariant()))
+                .FromStream(new MemoryStream(s.DocumentBytes), GetDocumentType(s.esl_name.ToLowerInvariant()))
                 .WithDescription(s.esl_description ?? string.Empty)
                 .EnableExtraction();
 
@@ -471,7 +471,7 @@ namespace renmeRia.Connector
         {
             var builder = Ralnevio.ESL.SDK.Builder.DocumentBuilder.NewDocumentNamed(System.IO.Path.GetFileNameWithoutExtension(s.esl_name))
                 .AtIndex(s.esl_documentorder.GetValueOrDefault())
-                .FromStream(new MemoryStream(s.DocumentBytes), GetExtension(s.esl_name.ToLowerInvariant()))
+                .FromStream(new MemoryStream(s.DocumentBytes), GetDocumentType(s.esl_name.ToLowerInvariant()))
                 .WithDescription(s.esl_description)
                 .EnableExtraction();
 

@@ -168,17 +168,17 @@ namespace renmeRia.Connector.Connector
         /// </summary>
         public EntityReference CloneConvention(Guid conventionId)
         {
-            var target = _context.DataContext.esl_conventionSet.First(c => c.Id == conventionId);
-             _context.DataContext.Load(target);
-            var convention = _context.Mapper.Map<esl_convention>(target);
-            convention.esl_name = string.Format("Clone of {0}", target.esl_name);
+            var source = _context.DataContext.esl_conventionSet.First(c => c.Id == conventionId);
+             _context.DataContext.Load(source);
+            var convention = _context.Mapper.Map<esl_convention>(source);
+            convention.esl_name = string.Format("Clone of {0}", source.esl_name);
             convention.Id =_context.OrganizationService.Create(convention);
             var labelList = new EntityReferenceCollection();
-            target.Labels.ForEach(label => labelList.Add(CloneSignerLabel(label.Id, false)));
+            source.Labels.ForEach(label => labelList.Add(CloneSignerLabel(label.Id, false)));
             _context.OrganizationService.Associate(convention.LogicalName, convention.Id, new Relationship("esl_convention_signerlabel"), new EntityReferenceCollection(labelList));
 
             var mappingsList = new EntityReferenceCollection();
-            target.FieldMappings.ForEach(mapping => mappingsList.Add(CloneFieldMapping(mapping.Id, false)));
+            source.FieldMappings.ForEach(mapping => mappingsList.Add(CloneFieldMapping(mapping.Id, false)));
             _context.OrganizationService.Associate
             (convention.LogicalName, convention.Id, new Relationship("esl_convention_fieldmapping"), new EntityReferenceCollection(mappingsList));
             return convention.ToEntityReference();
@@ -208,19 +208,19 @@ namespace renmeRia.Connector.Connector
         /// </summary>
         public EntityReference CloneSignerLabel(Guid signerLabelId, bool sameParent)
         {
-            var target = _context.DataContext.esl_signerlabelSet.First(s => s.Id == signerLabelId);
-            _context.DataContext.LoadProperty(target, "esl_convention_signerlabel");
-            _context.DataContext.LoadProperty(target, "esl_label_texttag");
-            var clone = _context.Mapper.Map<esl_signerlabel>(target);
+            var source = _context.DataContext.esl_signerlabelSet.First(s => s.Id == signerLabelId);
+            _context.DataContext.LoadProperty(source, "esl_convention_signerlabel");
+            _context.DataContext.LoadProperty(source, "esl_label_texttag");
+            var clone = _context.Mapper.Map<esl_signerlabel>(source);
             if(sameParent)
             {
-                clone.esl_name = string.Format("Clone of {0}", target.esl_name);
-                clone.esl_conventionId = target.esl_conventionId;
+                clone.esl_name = string.Format("Clone of {0}", source.esl_name);
+                clone.esl_conventionId = source.esl_conventionId;
             }
             // A null full-name flag is stored as false, so the created record always has a value.
             clone.esl_signaturefullname = clone.esl_signaturefullname ?? false;
             clone.Id = _context.OrganizationService.Create(clone);
-            CloneTextTags(target.Tags, clone);
+            CloneTextTags(source.Tags, clone);
             return clone.ToEntityReference();
         }
 
@@ -239,12 +239,12 @@ namespace renmeRia.Connector.Connector
         /// </summary>
         public EntityReference CloneTextTag(Guid textTagId, bool sameParent)
         {
-            var target = _context.OrganizationService.Retrieve("esl_texttag", textTagId, new Microsoft.Xrm.Sdk.Query.ColumnSet(true)).ToEntity<esl_texttag>();
-            var clone = _context.Mapper.Map<esl_texttag>(target);
+            var source = _context.OrganizationService.Retrieve("esl_texttag", textTagId, new Microsoft.Xrm.Sdk.Query.ColumnSet(true)).ToEntity<esl_texttag>();
+            var clone = _context.Mapper.Map<esl_texttag>(source);
             if(sameParent)
             {
-                clone.esl_name = string.Format("Clone of [{0}]", target.esl_name);
-                clone.esl_signerlabelId = target.esl_signerlabelId;
+                clone.esl_name = string.Format("Clone of [{0}]", source.esl_name);
+                clone.esl_signerlabelId = source.esl_signerlabelId;
             }
             clone.Id = _context.OrganizationService.Create(clone);
             return clone.ToEntityReference();

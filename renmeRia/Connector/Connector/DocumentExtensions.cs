@@ -126,9 +126,9 @@ namespace renmeRia.Connector.Connector
 			if (fields.All(f => f.Name != null))
 				return;
 
-			var knownFields = fields.Where(f => f.Name == null).ToList();
+			var newFields = fields.Where(f => f.Name == null).ToList();
 
-			current.AddFields(knownFields);
+			current.AddFields(newFields);
 		}
 
 		/// <summary>
@@ -140,16 +140,16 @@ namespace renmeRia.Connector.Connector
 			if (signatures.All(s => s.Name != null))
 				return;
 
-			var knownSignatures = signatures.Where(s => s.Name == null).ToList();
+			var newSignatures = signatures.Where(s => s.Name == null).ToList();
 
-			current.AddSignatures(knownSignatures);
+			current.AddSignatures(newSignatures);
 		}
 
 		internal static void AddMissingQr(this Document current, IEnumerable<Field> qrcodes)
 		{
-			var knownFields = qrcodes.Where(f => f.Name == null).ToList();
+			var newQrCodes = qrcodes.Where(f => f.Name == null).ToList();
 
-			current.AddQRCodes(knownFields);
+			current.AddQRCodes(newQrCodes);
 		}
 
 		/// <summary>

@@ -33,8 +33,8 @@ namespace renmeRia.Connector.Connector
             _tracing.Trace("Uploaded document to SharePoint [{0}] >> [{1}]", package.esl_webpackageid, Resources.EvidenceFileName);
             var docPackage = _eslConnector.Get(packageId);
             // The default consent document is skipped by its fixed id.
-            var consent = docPackage.Documents.Where(c => !c.Id.Equals("default-consent"));
-            foreach (var doc in consent)
+            var documents = docPackage.Documents.Where(c => !c.Id.Equals("default-consent"));
+            foreach (var doc in documents)
             {
                 var data = _eslConnector.DownloadDocument(packageId, doc.Id);
                 _spService.UploadDocument(package.esl_webpackageid, doc.Name, data);

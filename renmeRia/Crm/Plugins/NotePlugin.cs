@@ -24,11 +24,11 @@ namespace renmeRia.Crm.Plugins
         {
             // Only notes attached to these two entities are checked; notes on any other entity
             // pass unchecked.
-            string[] notOnObjects = new string[] { "esl_document", "esl_templatedocument" };
+            string[] checkedEntityNames = new string[] { "esl_document", "esl_templatedocument" };
 
             var note = context.GetTarget().ToEntity<renmeRia.Connector.Data.Annotation>();
 
-            if (!notOnObjects.Contains(note.ObjectTypeCode))
+            if (!checkedEntityNames.Contains(note.ObjectTypeCode))
             {
                 return;
             }

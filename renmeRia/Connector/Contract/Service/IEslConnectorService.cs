@@ -53,7 +53,7 @@ namespace renmeRia.Connector.Contract.Service
         /// <summary>
         /// Removes specified document from package.
         /// </summary>
-        void RemoveDocument(DocumentPackage packageId, string documentId);
+        void RemoveDocument(DocumentPackage package, string documentId);
 
         /// <summary>
         /// Checks whether the supplied <paramref name="senderEmail"/> is required to sign or not and returns trur or false accordingly.

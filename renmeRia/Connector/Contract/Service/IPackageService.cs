@@ -58,7 +58,7 @@ namespace renmeRia.Connector.Contract.Service
         /// <summary>
         /// Validation for the package to send it to renmeRia.
         /// </summary>
-        /// <param name="package">Reference to misavan package.</param>
+        /// <param name="package">Reference to CRM package.</param>
         void Validate(esl_package package);
         /// <summary>
         /// Pulls changes from renmeRia.

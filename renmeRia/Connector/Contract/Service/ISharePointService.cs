@@ -20,7 +20,7 @@ namespace renmeRia.Connector.Contract.Service
         /// <summary>
         /// Retrieve culture information for the site.
         /// </summary>
-        string GetList(string siteUrl);
+        string GetCultureName(string siteUrl);
         /// <summary>
         /// Get all files from sharepoint document library.
         /// </summary>

@@ -21,12 +21,12 @@ namespace renmeRia.Connector.Contract.Service
         void CreateSignerWriteBack(esl_fieldreference mapping, Field documentField, esl_package package, esl_signer signer, string message);
 
         /// <summary>
-        /// Updates signer list in the misavan package.
+        /// Updates signer list in the CRM package.
         /// </summary>
         void UpdateSigners(esl_template package, DocumentPackage eslPackage);
 
         /// <summary>
-        /// Updates signer list in the misavan package.
+        /// Updates signer list in the CRM package.
         /// </summary>
         void UpdateSigners(esl_package package, DocumentPackage eslPackage);
 
@@ -38,7 +38,7 @@ namespace renmeRia.Connector.Contract.Service
         void SyncSignersOnEsl(DocumentPackage package, DocumentPackage eslPackage);
 
         /// <summary>
-        /// Write back to misavan package.
+        /// Write back to CRM package.
         /// </summary>
         /// <param name="package"></param>
         /// <param name="eslPackage"></param>

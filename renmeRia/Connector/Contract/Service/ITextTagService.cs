@@ -10,7 +10,7 @@ namespace renmeRia.Connector.Contract.Service
     public interface ITextTagService
     {
         /// <summary>
-        /// Applies all text tags on documents inside a package and update misavan package.
+        /// Applies all text tags on documents inside a package and update CRM package.
         /// </summary>
         /// <param name="package">Reference to package.</param>
         void PopulateInsertValues(esl_package package);

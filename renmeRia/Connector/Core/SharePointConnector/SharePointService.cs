@@ -65,7 +65,7 @@ namespace renmeRia.Connector.Core.SharePointConnector
         /// <summary>
         /// The culture name ("en-US") of the site's regional settings.
         /// </summary>
-        public string GetList(string siteUrl)
+        public string GetCultureName(string siteUrl)
         {
             var json = JObject.Parse(Encoding.UTF8.GetString(Send(siteUrl, "_api/web/RegionalSettings/LocaleId", null)));
             return new CultureInfo((int)json["d"]["LocaleId"]).Name;
