@@ -275,10 +275,10 @@ namespace renmeRia.Crm.Plugins
                         }),
                 new InjectionProperty("ErrorWrongStatus", new Func<string, string>(status => $"Template with status {status} cannot be Sent.")),
                 new InjectionProperty("StatusToSet", esl_template_statuscode.Prepared.ToInt()),
-                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, package) =>
+                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, template) =>
                 {
                     // Unlike CreatePackage, no Validate call is made before syncing a template.
-                    connector.SyncToEsl(package);
+                    connector.SyncToEsl(template);
 
                     command.Response = string.Empty;
                 }))
@@ -296,12 +296,12 @@ namespace renmeRia.Crm.Plugins
                 }),
                 new InjectionProperty("ErrorWrongStatus", new Func<string, string>(status => $"Template with status {status} cannot be Activated.")),
                 new InjectionProperty("StatusToSet", esl_template_statuscode.Activated.ToInt()),
-                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, package) =>
+                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, template) =>
                 {
                     // Activation only checks that the template already has an ESL id, which means
                     // CreateTemplate must have synced it first. ERR150 is raised for a Draft
                     // template that has never been synced.
-                    if (string.IsNullOrWhiteSpace(package.esl_webtemplateid)) throw new renmeRiaException(DataExtension.GetMessage("ERR150"));
+                    if (string.IsNullOrWhiteSpace(template.esl_webtemplateid)) throw new renmeRiaException(DataExtension.GetMessage("ERR150"));
 
                     command.Response = "TemplateActivated";
                 }))
@@ -320,7 +320,7 @@ namespace renmeRia.Crm.Plugins
                 new InjectionProperty("ErrorWrongStatus", new Func<string, string>(status => $"Template with status {status} cannot be Deactivated.")),
                 new InjectionProperty("StatusToSet", esl_template_statuscode.Prepared.ToInt()),
                 new InjectionProperty("Response", "TemplateDeactivated"),
-                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, package) =>
+                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, template) =>
                 {
                 })));
 
@@ -339,11 +339,11 @@ namespace renmeRia.Crm.Plugins
                 new InjectionProperty("ErrorWrongStatus", new Func<string, string>(status => $"Template with status {status} cannot be Archived.")),
                 new InjectionProperty("StatusToSet", esl_template_statuscode.Archived.ToInt()),
                 new InjectionProperty("Response", "TemplateArchived"),
-                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, package) =>
+                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, template) =>
                 {
                     // The template overload of Archive is given esl_webtemplateid, which mirrors
                     // the package commands that pass esl_webpackageid.
-                    connector.Archive(package.esl_webtemplateid);
+                    connector.Archive(template.esl_webtemplateid);
 
                     command.Response = "TemplateArchived";
                 }))
@@ -363,10 +363,10 @@ namespace renmeRia.Crm.Plugins
                 new InjectionProperty("ErrorWrongStatus", new Func<string, string>(status => $"Template with status {status} cannot be Trashed.")),
                 new InjectionProperty("StatusToSet", esl_template_statuscode.Trashed.ToInt()),
                 new InjectionProperty("Response", "TemplateTrashed"),
-                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, package) =>
+                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, template) =>
                 {
                     // Trash is allowed from Draft, Prepared and Archived only.
-                    connector.Trash(package.esl_webtemplateid);
+                    connector.Trash(template.esl_webtemplateid);
 
                     command.Response = "TemplateTrashed";
                 }))
@@ -384,15 +384,15 @@ namespace renmeRia.Crm.Plugins
                 }),
                 new InjectionProperty("ErrorWrongStatus", new Func<string, string>(status => $"Template with status {status} cannot be Restored.")),
                 new InjectionProperty("StatusToSet", (object)0),
-                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, package) =>
+                new InjectionProperty("SynchWithEsl", new Action<ICommand, IPackageService, esl_template>((command, connector, template) =>
                 {
                     // Whatever status the template had before, it is always restored to Prepared
                     // in the Active state, because the status ESL returns is ignored here.
-                    connector.Restore(package.esl_webtemplateid);
+                    connector.Restore(template.esl_webtemplateid);
 
                     var restoreStatusReq = new SetStateRequest
                     {
-                        EntityMoniker = package.ToEntityReference(),
+                        EntityMoniker = template.ToEntityReference(),
                         State = esl_templateState.Active.ToOptionSetValue(),
                         Status = esl_template_statuscode.Prepared.ToOptionSetValue()
                     };

@@ -31,7 +31,7 @@ namespace renmeRia.Crm.Plugins
         private void CloneEntity(ILocalPluginContext context)
         {
             var input = context.PluginExecutionContext.InputParameters;
-            var convention = context.Container.Resolve<IConventionService>();
+            var conventionService = context.Container.Resolve<IConventionService>();
             var fieldId = string.Empty;
             var entity = new EntityReference();
             
@@ -42,17 +42,17 @@ namespace renmeRia.Crm.Plugins
                     // fieldId is set before the Guid is parsed so that the FormatException handler
                     // can name the parameter that failed.
                     fieldId = "esl_convention";
-                    entity = convention.CloneConvention(new Guid(input[fieldId].ToString()));
+                    entity = conventionService.CloneConvention(new Guid(input[fieldId].ToString()));
                 }
                 else if (!string.IsNullOrWhiteSpace(input["esl_signerlabel"] as string))
                 {
                     fieldId = "esl_signerlabel";
-                    entity = convention.CloneSignerLabel(new Guid(input[fieldId] as string), true);
+                    entity = conventionService.CloneSignerLabel(new Guid(input[fieldId] as string), true);
                 }
                 else if (!string.IsNullOrWhiteSpace(input["esl_texttag"] as string))
                 {
                     fieldId = "esl_texttag";
-                    entity = convention.CloneTextTag(new Guid(input[fieldId].ToString()), true);
+                    entity = conventionService.CloneTextTag(new Guid(input[fieldId].ToString()), true);
                 }
                 else
                 {

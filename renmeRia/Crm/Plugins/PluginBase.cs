@@ -66,31 +66,31 @@ namespace renmeRia.Crm.Plugins
     {
       // The context and the handler of this call are locals: CRM may run one cached instance for
       // several requests at once.
-      ILocalPluginContext LocalContext = null;
-      Action<ILocalPluginContext> ExecuteThis = null;
+      ILocalPluginContext localContext = null;
+      Action<ILocalPluginContext> executeThis = null;
       // Every failure leaves as InvalidPluginExecutionException, which is the only exception type
       // the platform shows to the user as a message.
       try
       {
-        LocalContext = new LocalPluginContext(provider);
+        localContext = new LocalPluginContext(provider);
         // When no registered event matches the stage, message and entity, the call is traced as
         // skipped and does nothing.
-        if (!IsExecutable(LocalContext, out ExecuteThis))
+        if (!IsExecutable(localContext, out executeThis))
         {
-          if (ExecuteThis == null && LocalContext.PluginExecutionContext != null)
+          if (executeThis == null && localContext.PluginExecutionContext != null)
           {
-            var ctx = LocalContext.PluginExecutionContext;
-            LocalContext.Trace($" >> {ctx.PrimaryEntityName}[{ctx.PrimaryEntityId}][{ctx.MessageName}][{ctx.Stage}] (skipped)");
+            var ctx = localContext.PluginExecutionContext;
+            localContext.Trace($" >> {ctx.PrimaryEntityName}[{ctx.PrimaryEntityId}][{ctx.MessageName}][{ctx.Stage}] (skipped)");
           }
 
           return;
         }
-        var target = LocalContext.GetTarget();
+        var target = localContext.GetTarget();
         var keys = string.Empty;
         if (target != null) keys = string.Join(",", target.Attributes.Keys);
-        // ExecuteThis is non-null here because IsExecutable just returned true.
-        LocalContext.Trace($"Before - {GetType().Name}.{ExecuteThis.Method.Name} >> {target?.LogicalName} [{keys}] | Depth={LocalContext.PluginExecutionContext?.Depth}");
-        ExecuteThis(LocalContext);
+        // executeThis is non-null here because IsExecutable just returned true.
+        localContext.Trace($"Before - {GetType().Name}.{executeThis.Method.Name} >> {target?.LogicalName} [{keys}] | Depth={localContext.PluginExecutionContext?.Depth}");
+        executeThis(localContext);
       }
       catch (renmeRiaException e)
       {
@@ -103,15 +103,15 @@ namespace renmeRia.Crm.Plugins
         // Element 0 holds the user message, element 1 the technical detail built up below, and
         // element 2 the word "Error".
         var displayErrors = CheckForErrorMessageAndTechDetail(e.Message);
-        var context = LocalContext?.PluginExecutionContext;
+        var context = localContext?.PluginExecutionContext;
         if (context != null)
         {
           displayErrors[1] += $"{context.PrimaryEntityName} {context.MessageName} {context.Stage}";
         }
         displayErrors[1] += $"|{e.StackTrace}";
-        if (LocalContext != null)
+        if (localContext != null)
         {
-          displayErrors[1] += LocalContext.TraceStack;
+          displayErrors[1] += localContext.TraceStack;
         }                
         // Angle brackets are replaced with underscores, presumably so the platform does not treat
         // the text as markup.
@@ -119,13 +119,13 @@ namespace renmeRia.Crm.Plugins
       }
       finally
       {
-        // Runs even when the call was skipped or failed. ExecuteThis may be null here, hence the
+        // Runs even when the call was skipped or failed. executeThis may be null here, hence the
         // null-conditional access.
-        LocalContext?.Trace($"After - {GetType().Name}.{ExecuteThis?.Method?.Name}");
-        LocalContext?.DataContext?.ClearChanges();
+        localContext?.Trace($"After - {GetType().Name}.{executeThis?.Method?.Name}");
+        localContext?.DataContext?.ClearChanges();
         // Disposing the child container releases only the registrations made for this call; the
         // shared root container is left alone.
-        LocalContext?.Container?.Dispose();
+        localContext?.Container?.Dispose();
       }
     }
 

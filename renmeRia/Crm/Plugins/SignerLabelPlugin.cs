@@ -70,9 +70,9 @@ namespace renmeRia.Crm.Plugins
             {
                 // First throws if the referenced convention cannot be found, which aborts the
                 // delete as well.
-                esl_convention_statuscode convention = context.DataContext.esl_conventionSet.First(c => c.Id == preImage.esl_conventionId.Id).statuscode.ToEnum<esl_convention_statuscode>();
+                esl_convention_statuscode conventionStatus = context.DataContext.esl_conventionSet.First(c => c.Id == preImage.esl_conventionId.Id).statuscode.ToEnum<esl_convention_statuscode>();
 
-                if (convention == esl_convention_statuscode.Activated)
+                if (conventionStatus == esl_convention_statuscode.Activated)
                 {
                     throw new renmeRiaException("ACTIVATED convention, label delete operation aborted.");
                 }
