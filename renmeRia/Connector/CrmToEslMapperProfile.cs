@@ -478,9 +478,7 @@ namespace renmeRia.Connector
             if (!string.IsNullOrWhiteSpace(s.esl_esldocid))
                 builder.WithId(s.esl_esldocid);
 
-            var result = builder.Build();
-
-            return result;
+            return builder.Build();
         }
     }
 }

@@ -29,7 +29,7 @@ namespace renmeRia.Connector.Commands
 				var convention = Context.DataContext.esl_conventionSet.First(c => c.Id == new Guid(command.esl_parameter1));
 				Context.DataContext.LoadChildren(convention);
 
-				var allTags = convention.Labels.SelectMany(l => (IEnumerable<esl_texttag>) l.Tags).ToList();
+				var allTags = convention.Labels.SelectMany(l => l.Tags).ToList();
 				// The tags are registered in the container before the validator is resolved, so a
 				// validator taking IEnumerable<esl_texttag> receives this convention's tags.
 				Context.Container.RegisterInstance<IEnumerable<esl_texttag>>(allTags);

@@ -22,7 +22,7 @@ namespace renmeRia.Connector.Commands
 		/// <summary>
 		/// Defaults to a no-op, so with no hook set only the status check and state change happen.
 		/// </summary>
-		public Action<ICommand, IPackageService, esl_package> SynchWithEsl { get; set; } = (c, s, p) => { return;  };
+		public Action<ICommand, IPackageService, esl_package> SynchWithEsl { get; set; } = (c, s, p) => { };
 
 			#region Public Methods
 

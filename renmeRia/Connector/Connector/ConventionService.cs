@@ -90,12 +90,7 @@ namespace renmeRia.Connector.Connector
                 var refLabel = target.Labels.FirstOrDefault(l => l.esl_name == signer.esl_name || l.esl_name == signer.esl_placeholder);
                 if(refLabel != null)
                 {
-                    var fakeSigner = new esl_signer();
-                    fakeSigner.Id = signer.Id;
-                    fakeSigner.esl_signerlabelId = refLabel.ToEntityReference();
-
-                    // The link is made through the relationship; fakeSigner is built but never
-                    // sent.
+                    // The link is made through the relationship.
                     _context.OrganizationService.Associate(refLabel.LogicalName, refLabel.Id, new Relationship("esl_signerlabel_signer"), new EntityReferenceCollection(new[] { signer.ToEntityReference() }));
                 }
             });

@@ -149,7 +149,7 @@ namespace renmeRia.Connector.Connector
                     count = 0;
                     d.Documents.ToList().ForEach(doc => doc.Index = ++count);
 
-                    _conventionService.AppendFromConvention((esl_package)source, d);
+                    _conventionService.AppendFromConvention(s, d);
                 });
             });
 
@@ -285,8 +285,7 @@ namespace renmeRia.Connector.Connector
             _eslConnector.Update(eslPackage);
             // Re-reads the remote package so callers work with the state the service stored after
             // Update.
-            var created = _eslConnector.Get(eslPackage.Id);
-            return created;
+            return _eslConnector.Get(eslPackage.Id);
         }
         
         /// <summary>

@@ -108,7 +108,6 @@ namespace renmeRia.Connector.Connector
             var value = defaultValue;
             if (entityRef == null)
             {
-                value = defaultValue;
                 return value;
             }
             try

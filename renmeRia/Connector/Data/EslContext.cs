@@ -416,8 +416,7 @@ namespace renmeRia.Connector.Data
             }
 
             LoadProperty(parent, "esl_convention_signerlabel");
-            IEnumerable<esl_signerlabel> esl_convention_signerlabel = parent.esl_convention_signerlabel;
-            esl_convention_signerlabel?.ToList().ForEach(l =>
+            parent.esl_convention_signerlabel?.ToList().ForEach(l =>
             {
                 l.Parent = parent;
                 LoadChildren(l);
@@ -435,8 +434,7 @@ namespace renmeRia.Connector.Data
             }
 
             LoadProperty(parent, "esl_label_texttag");
-            IEnumerable<esl_texttag> esl_label_texttag = parent.esl_label_texttag;
-            esl_label_texttag?.ToList().ForEach(
+            parent.esl_label_texttag?.ToList().ForEach(
                 t =>
                 {
                     t.Label = parent;

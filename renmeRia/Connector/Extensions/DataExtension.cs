@@ -108,8 +108,7 @@ namespace renmeRia.Connector.Extensions
             try
             {
                 errorCode = errorCode.ToUpperInvariant();
-                var message = string.Format(Resources.ResourceManager.GetString(errorCode), args);
-                return string.Format("{0}", message);
+                return string.Format(Resources.ResourceManager.GetString(errorCode), args);
             }
             catch (Exception)
             {

@@ -239,11 +239,8 @@ namespace renmeRia.Connector.Data.TextTags
                     break;
 
                 case esl_texttag_esl_outputtype.InputCheckbox:
-                    bool result;
-                    // If the default value does not parse as a boolean, result stays false and the
-                    // box starts unchecked.
-                    bool.TryParse(_tag.esl_defaultvaluecb.ToString(), out result);
-                    DataValue = result ? FieldBuilder.SELECTED_VALUE : "";
+                    // Without a default value the box starts unchecked.
+                    DataValue = _tag.esl_defaultvaluecb == true ? FieldBuilder.SELECTED_VALUE : "";
                     Builder = FieldBuilder.CheckBox();
                     break;
 
@@ -276,9 +273,7 @@ namespace renmeRia.Connector.Data.TextTags
                     break;
 
                 case esl_texttag_esl_outputtype.InputRadio:
-                    bool result1;
-                    bool.TryParse(_tag.esl_defaultvaluecb.ToString(), out result1);
-                    DataValue = result1 ? FieldBuilder.SELECTED_VALUE : "";
+                    DataValue = _tag.esl_defaultvaluecb == true ? FieldBuilder.SELECTED_VALUE : "";
                     // Radio buttons with the same group name act as one choice. Tags without a
                     // group all share the fallback group name.
                     Builder = FieldBuilder.RadioButton(!string.IsNullOrEmpty(_tag.esl_radiogroup) ? _tag.esl_radiogroup : "NewRadioDroup");
