@@ -20,7 +20,7 @@ namespace renmeRia.Crm.Plugins
         /// <param name="context">The context.</param>
         protected void ExecutePostCreate(ILocalPluginContext context)
         {
-            var command = ((Entity)context.PluginExecutionContext.PostEntityImages["PostImage"]).ToEntity<esl_plugincommand>();
+            var command = context.PluginExecutionContext.PostEntityImages["PostImage"].ToEntity<esl_plugincommand>();
             // This text is saved if the update in finally runs before any response is set.
             string response = "<Not Set>";
 

@@ -95,7 +95,7 @@ namespace renmeRia.Crm.Plugins
             };
 
             // A status of -1 asks the platform to use the default status for the requested state.
-            var defaultOption = new OptionSetValue((int) -1);
+            var defaultOption = new OptionSetValue(-1);
             // Records already in the target state are skipped, so a repeat run sends no redundant
             // requests. A missing statecode counts as the enum default.
             parent.esl_convention_signerlabel?.Where(s => s.statecode.GetValueOrDefault() != signerLabelState).ToList().ForEach(

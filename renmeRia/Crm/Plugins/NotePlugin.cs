@@ -16,8 +16,8 @@ namespace renmeRia.Crm.Plugins
     {
         public NotePlugin()
         {
-            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Create", "annotation", new Action<ILocalPluginContext>(this.ExecutePreValidation)));
-            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Update", "annotation", new Action<ILocalPluginContext>(this.ExecutePreValidation)));
+            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Create", "annotation", this.ExecutePreValidation));
+            this.RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Update", "annotation", this.ExecutePreValidation));
         }
 
         private void ExecutePreValidation(ILocalPluginContext context)
@@ -45,7 +45,7 @@ namespace renmeRia.Crm.Plugins
 
             if (!context.Settings.AcceptedFileTypes.Contains(fileExtension))
             {
-                throw new renmeRiaException((string.Format("Only files of type ({0}) are allowed.", string.Join(",", context.Settings.AcceptedFileTypes))));
+                throw new renmeRiaException(string.Format("Only files of type ({0}) are allowed.", string.Join(",", context.Settings.AcceptedFileTypes)));
             }
         }
     }

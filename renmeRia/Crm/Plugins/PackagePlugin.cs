@@ -88,7 +88,7 @@ namespace renmeRia.Crm.Plugins
         /// </summary>
         private void ExecutePostCreate(ILocalPluginContext context)
         {
-            var package = ((Entity)context.PluginExecutionContext.PostEntityImages["PostImage"]).ToEntity<esl_package>();
+            var package = context.PluginExecutionContext.PostEntityImages["PostImage"].ToEntity<esl_package>();
 
             if (package.esl_languageId == null)
             {
@@ -135,7 +135,7 @@ namespace renmeRia.Crm.Plugins
             if (!pluginContext.PreEntityImages.ContainsKey("PreImage"))
                 return;
 
-            var image = ((Entity)pluginContext.PreEntityImages["PreImage"]).ToEntity<esl_package>();
+            var image = pluginContext.PreEntityImages["PreImage"].ToEntity<esl_package>();
             var target = context.GetTarget().ToEntity<esl_package>();
 
             // A template, once set, cannot be changed or cleared; it only applies when the update
@@ -151,8 +151,8 @@ namespace renmeRia.Crm.Plugins
             if (!pluginContext.PreEntityImages.ContainsKey("CustomImage") || !pluginContext.PostEntityImages.ContainsKey("CustomImage"))
                 return;
 
-            var pre = ((Entity)pluginContext.PreEntityImages["CustomImage"]).ToEntity<esl_package>();
-            var post = ((Entity)pluginContext.PostEntityImages["CustomImage"]).ToEntity<esl_package>();
+            var pre = pluginContext.PreEntityImages["CustomImage"].ToEntity<esl_package>();
+            var post = pluginContext.PostEntityImages["CustomImage"].ToEntity<esl_package>();
 
             // Depth above 1 means this update came from another plugin, including this one's own
             // signer updates, which stops recursion; inactive packages are left alone.
@@ -191,7 +191,7 @@ namespace renmeRia.Crm.Plugins
 
         private void ExecutePreDelete(ILocalPluginContext context)
         {
-            var package = ((Entity)context.PluginExecutionContext.PreEntityImages["PreImage"]).ToEntity<esl_package>();
+            var package = context.PluginExecutionContext.PreEntityImages["PreImage"].ToEntity<esl_package>();
             var status = package.statuscode.ToEnum<esl_package_statuscode>();
             // Only Draft or Trashed packages may be deleted; any other status cancels the delete.
             if (!new[] { esl_package_statuscode.Draft, esl_package_statuscode.Trashed }.Contains(status))
@@ -203,7 +203,7 @@ namespace renmeRia.Crm.Plugins
         private void ExecutePostDelete(ILocalPluginContext context)
         {
             // The record is already gone here, so the remote package id comes from the pre-image.
-            var package = ((Entity)context.PluginExecutionContext.PreEntityImages["PreImage"]).ToEntity<esl_package>();
+            var package = context.PluginExecutionContext.PreEntityImages["PreImage"].ToEntity<esl_package>();
 
             try
             {

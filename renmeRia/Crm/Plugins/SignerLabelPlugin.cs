@@ -46,10 +46,10 @@ namespace renmeRia.Crm.Plugins
         {
             // Stage 40 is post-operation, so the label already has an Id that the new tags can be
             // associated with.
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Create", esl_signerlabel.EntityLogicalName, new Action<ILocalPluginContext>(ExecutePostCreateOperation)));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Create", esl_signerlabel.EntityLogicalName, ExecutePostCreateOperation));
             // Stage 10 is pre-validation, so the exception is thrown before the delete takes
             // place.
-            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Delete", esl_signerlabel.EntityLogicalName, new Action<ILocalPluginContext>(ExecutePreDeleteOperation)));
+            RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Delete", esl_signerlabel.EntityLogicalName, ExecutePreDeleteOperation));
         }
 
         private void ExecutePreDeleteOperation(ILocalPluginContext context)

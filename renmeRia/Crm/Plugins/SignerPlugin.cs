@@ -21,15 +21,15 @@ namespace renmeRia.Crm.Plugins
         public SignerPlugin()
         {
             RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_OPERATION, "Create", "esl_signer",
-                new Action<ILocalPluginContext>(ExecutePreCreate)));
+                ExecutePreCreate));
             RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_OPERATION, "Update", "esl_signer",
-                new Action<ILocalPluginContext>(ExecutePreUpdate)));
+                ExecutePreUpdate));
             RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Update", "esl_signer",
-                new Action<ILocalPluginContext>(ExecutePostOperation)));
+                ExecutePostOperation));
             RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.PRE_VALIDATION, "Delete", "esl_signer",
-                new Action<ILocalPluginContext>(ExecutePreDeleteOperation)));
+                ExecutePreDeleteOperation));
             RegisteredEvents.Add(new Tuple<int, string, string, Action<ILocalPluginContext>>(Constants.POST_OPERATION, "Delete", "esl_signer",
-                new Action<ILocalPluginContext>(ExecutePostDeleteOperation)));
+                ExecutePostDeleteOperation));
         }
 
         private void ExecutePreDeleteOperation(ILocalPluginContext context)
