@@ -619,10 +619,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				Microsoft.Xrm.Sdk.OptionSetValue optionSet = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
-				return ((optionSet != null) ? 
-					((Microsoft.Xrm.Sdk.OptionSetValue)(optionSet)) : 
-					default(Microsoft.Xrm.Sdk.OptionSetValue));
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
 			}
 			set
 			{
@@ -729,21 +726,18 @@ namespace renmeRia.Connector.Data
 
         public string GetAuthorizationToken()
         {
-            string token = string.Format("Basic {0}",
+            return string.Format("Basic {0}",
                 Convert.ToBase64String(Encoding.Default.GetBytes(string.Format("{0}:{1}", this.esl_sharepointusername, this.esl_sharepointpassword))));
-            return token;
         }
         public ICredentials GetCredentials()
         {
-            ICredentials credentials = new NetworkCredential(esl_sharepointusername, esl_sharepointpassword);
-            return credentials;
+            return new NetworkCredential(esl_sharepointusername, esl_sharepointpassword);
         }
 
         public bool HasAcceptedFileType(string extension)
         {
             if (string.IsNullOrWhiteSpace(extension)) return false;
-            bool result = AcceptedFileTypes.Contains(extension.ToLowerInvariant());
-            return result;
+            return AcceptedFileTypes.Contains(extension.ToLowerInvariant());
         }
     }
 }

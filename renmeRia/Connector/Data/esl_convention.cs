@@ -226,10 +226,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				Microsoft.Xrm.Sdk.OptionSetValue optionSet = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
-				return ((optionSet != null) ? 
-					((Microsoft.Xrm.Sdk.OptionSetValue)(optionSet)) : 
-					default(Microsoft.Xrm.Sdk.OptionSetValue));
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
 			}
 			set
 			{

@@ -257,8 +257,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				var value = GetAttributeValue<OptionSetValue>("statuscode");
-				return value == null ? (OptionSetValue) null : (OptionSetValue)value;
+				return GetAttributeValue<OptionSetValue>("statuscode");
 			}
 			set
 			{

@@ -159,15 +159,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				Microsoft.Xrm.Sdk.OptionSetValue enumValue = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("esl_mappingtype");
-				if ((enumValue != null))
-				{
-					return enumValue;
-				}
-				else
-				{
-					return null;
-				}
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("esl_mappingtype");
 			}
 			set
 			{
@@ -267,15 +259,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				Microsoft.Xrm.Sdk.OptionSetValue enumValue = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
-				if ((enumValue != null))
-				{
-					return enumValue;
-				}
-				else
-				{
-					return null;
-				}
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
 			}
 			set
 			{

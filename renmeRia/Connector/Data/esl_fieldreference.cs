@@ -202,15 +202,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				Microsoft.Xrm.Sdk.OptionSetValue enumValue = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("esl_mappingtype");
-				if ((enumValue != null))
-				{
-					return enumValue;
-				}
-				else
-				{
-					return null;
-				}
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("esl_mappingtype");
 			}
 			set
 			{
@@ -367,15 +359,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				Microsoft.Xrm.Sdk.OptionSetValue enumValue = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
-				if ((enumValue != null))
-				{
-					return enumValue;
-				}
-				else
-				{
-					return null;
-				}
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
 			}
 			set
 			{

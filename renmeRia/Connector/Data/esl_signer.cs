@@ -522,13 +522,7 @@ namespace renmeRia.Connector.Data {
 		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("esl_signingstatus")]
 		public Microsoft.Xrm.Sdk.OptionSetValue esl_signingstatus {
 			get {
-				Microsoft.Xrm.Sdk.OptionSetValue optionSet = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("esl_signingstatus");
-				if ((optionSet != null)) {
-					return optionSet;
-				}
-				else {
-					return null;
-				}
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("esl_signingstatus");
 			}
 			set {
 				this.OnPropertyChanging("esl_signingstatus");
@@ -662,13 +656,7 @@ namespace renmeRia.Connector.Data {
 		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("statuscode")]
 		public Microsoft.Xrm.Sdk.OptionSetValue statuscode {
 			get {
-				Microsoft.Xrm.Sdk.OptionSetValue optionSet = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
-				if ((optionSet != null)) {
-					return optionSet;
-				}
-				else {
-					return null;
-				}
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
 			}
 			set {
 				this.OnPropertyChanging("statuscode");

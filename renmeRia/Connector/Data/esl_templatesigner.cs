@@ -667,15 +667,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				OptionSetValue value = this.GetAttributeValue<OptionSetValue>("statuscode");
-				if ((value != null))
-				{
-					return value;
-				}
-				else
-				{
-					return null;
-				}
+				return this.GetAttributeValue<OptionSetValue>("statuscode");
 			}
 			set
 			{

@@ -225,15 +225,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				Microsoft.Xrm.Sdk.OptionSetValue value = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("esl_outputtype");
-				if ((value != null))
-				{
-					return value;
-				}
-				else
-				{
-					return null;
-				}
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("esl_outputtype");
 			}
 			set
 			{
@@ -479,15 +471,7 @@ namespace renmeRia.Connector.Data
 		{
 			get
 			{
-				Microsoft.Xrm.Sdk.OptionSetValue value = this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
-				if ((value != null))
-				{
-					return value;
-				}
-				else
-				{
-					return null;
-				}
+				return this.GetAttributeValue<Microsoft.Xrm.Sdk.OptionSetValue>("statuscode");
 			}
 			set
 			{
