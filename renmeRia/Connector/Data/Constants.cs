@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.CodeDom.Compiler;
-using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.Xml.Serialization;

@@ -20,11 +20,11 @@ namespace renmeRia.Crm.Plugins
         {
             // Stage 20 is pre-operation, inside the transaction, so a thrown error cancels the
             // state change. Stage 40 runs after the state has changed.
-            this.RegisteredEvents.Add(new System.Tuple<int, string, string, System.Action<ILocalPluginContext>>(Constants.PRE_OPERATION, "SetStateDynamicEntity", "esl_convention", ExecutePreValidation));
+            this.RegisteredEvents.Add(new System.Tuple<int, string, string, System.Action<ILocalPluginContext>>(Constants.PRE_OPERATION, "SetStateDynamicEntity", "esl_convention", ExecutePreStateUpdate));
             this.RegisteredEvents.Add(new System.Tuple<int, string, string, System.Action<ILocalPluginContext>>(Constants.POST_OPERATION, "SetStateDynamicEntity", "esl_convention", ExecutePostStateUpdate));
         }
 
-        private void ExecutePreValidation(ILocalPluginContext context)
+        private void ExecutePreStateUpdate(ILocalPluginContext context)
         {
             var statusValue = ((OptionSetValue)context.PluginExecutionContext.InputParameters["Status"]).ToEnum<esl_convention_statuscode>();
             // Only activation is validated. Deactivating a convention is always allowed.
